@@ -1,0 +1,230 @@
+using GA.Modules.Store;
+
+namespace GA
+{
+    using System;
+    using System.Collections;
+    using System.Collections.Generic;
+
+    using UnityEngine;
+    using UnityEngine.UI;
+
+    using GameSparks.Api.Responses;
+    using GameSparks.Core;
+
+    using GA.UI;
+    using GA.UX;
+    using Prime31.MessageKit;
+    using Prirofen.Tools;
+
+    public class StoreMenu : MonoBase
+    {
+        public string storeType;
+        public GAGSLogEventRequest gsCallStoreListingEvent;
+        public bool updateOnStart;
+
+        public StoreManager[] stores;
+        public float gemCategoryPosition;
+
+        public ScrollRect scroll;
+        public RectTransform shelfPrefab, shelfSpacerPrefab;
+        public RectTransform shelfContainer;
+        public int itemsPerShelf = 3;
+        public int shelfHeightForCalcTotal = 540, spacerHeightForCalcTotal = 140;
+        public int startContentScrollOffset = 70;
+        
+        private List<Vector2> categoryPosList;
+
+        protected override void Awake()
+        {
+            base.Awake();
+            StoreModule.updateCallback += StoreUpdate;
+        }
+
+        protected override void Start()
+        {
+            base.Start();
+            MetaCloud.UpdateChestTier();
+        }
+
+        private IEnumerator DelayStart()
+        {
+            yield return new WaitForSeconds(1);
+            StoreGroupModel storeGroup = StoreModule.GetStoreData();
+            PopulateStores(storeGroup);
+
+            StoreModule.updateCallback += StoreUpdate;
+        }
+
+        protected override void OnEnable()
+        {
+            base.OnEnable();
+        }
+
+        protected override void OnDisable()
+        {
+            base.OnDisable();
+        }
+
+        protected override void OnDestroy()
+        {
+            base.OnDestroy();
+            StoreModule.updateCallback -= StoreUpdate;
+        }
+
+        /// <summary>
+        /// next_update is compared in Windows file-time units (100 ns ticks since 1601), not Unix
+        /// time.
+        /// </summary>
+        private bool UpdateTimeHasOccured(StoreGroupModel storeGroup)
+        {
+            bool pass = false;
+            if (storeGroup.next_update < DateTime.UtcNow.ToFileTimeUtc())
+                pass = true;
+
+            return pass;
+        }
+
+        private void StoreUpdate(StoreGroupModel storeGroup)
+        {
+            PopulateStores(storeGroup);
+        }
+
+        public void SetPositionToCategory(string category){
+            scroll.verticalNormalizedPosition = gemCategoryPosition;
+        }
+
+        public void SetScrollPositionToCategory(StoreCategoryType type)
+        {
+            // The enum value is used as an index into stores, so the inspector order of stores
+            // must match StoreCategoryType.
+            StoreManager shelf = stores[(int)type];
+            float yPos = Mathf.Abs(shelf.gameObject.GetComponent<RectTransform>().anchoredPosition.y);
+            // Uses the absolute shelf y as the content offset, which assumes shelves are laid out
+            // downward from the top.
+            scroll.content.anchoredPosition = new Vector2(0, yPos);
+        }
+
+        public void SetScrollPositionToCategory(string category)
+        {
+            switch (category)
+            {
+                case "gold":
+                    SetScrollPositionToCategory(StoreCategoryType.kGold);
+                    break;
+                case "gem":
+                    SetScrollPositionToCategory(StoreCategoryType.kGem);
+                    break;
+                case "chest":
+                    SetScrollPositionToCategory(StoreCategoryType.kChest);
+                    break;
+                case "potion":
+                    SetScrollPositionToCategory(StoreCategoryType.kPotion);
+                    break;
+                default:
+                    break;
+            }
+        }
+
+        public void PopulateStores(StoreGroupModel store)
+        {
+            int totalHeight = 0;
+
+            bool reloadStore = false;
+            // Every store is initialised before deciding; any store with no items triggers a full
+            // reload, and no shelves are built.
+            for (int i=0; i< stores.Length; i++)
+            {
+                StoreManager shelf = stores[i];
+                int itemCount = shelf.Init(store);
+                if(itemCount < 1)
+                    reloadStore = true;
+            }
+
+            if (reloadStore)
+            {
+                StoreModule.ReloadStore();
+            }
+            else
+            {
+                // Walks the stores in reverse, adding one spacer before each store's shelves and a
+                // final trailing spacer.
+                for (int i = stores.Length - 1; i >= 0; i--)
+                {
+                    this.SpawnSpacer();
+                    // Rounded up so a partial row still gets a shelf. Example: 7 items at 3 per
+                    // shelf gives 3 shelves.
+                    int shelfCount = Mathf.CeilToInt((float)stores[i].ItemCount / (float)itemsPerShelf);
+                    for (int j = 0; j < shelfCount; j++)
+                    {
+                        this.SpawnShelf();
+                    }
+                    // Example: a store with 3 shelves adds 140 + 3 × 540 = 1760 to the content
+                    // height.
+                    totalHeight += spacerHeightForCalcTotal + (shelfCount * shelfHeightForCalcTotal);
+                }
+                this.SpawnSpacer();
+                totalHeight += spacerHeightForCalcTotal;
+
+                // The prefabs are scene objects and are cloned while active; they are hidden only
+                // afterwards so the clones stay visible.
+                shelfPrefab.gameObject.SetActive(false);
+                shelfSpacerPrefab.gameObject.SetActive(false);
+
+                Vector3 sizeDelta = shelfContainer.sizeDelta;
+                sizeDelta.x = this.scroll.content.sizeDelta.x;
+                sizeDelta.y = totalHeight;
+                this.scroll.content.sizeDelta = sizeDelta;
+
+                Vector3 anchroPosition = this.scroll.content.anchoredPosition;
+                // This adds to the current position, so calling PopulateStores again moves the
+                // content down by the offset once more.
+                anchroPosition.y += this.startContentScrollOffset;
+                this.scroll.content.anchoredPosition = anchroPosition;
+            }
+        }
+        private void SpawnSpacer()
+        {
+            RectTransform component = UnityEngine.Object.Instantiate<RectTransform>(this.shelfSpacerPrefab);
+            component.SetParent(this.shelfContainer);
+            component.localScale = Vector3.one;
+        }
+
+        private void SpawnShelf()
+        {
+            RectTransform component = UnityEngine.Object.Instantiate<RectTransform>(this.shelfPrefab);
+            component.SetParent(this.shelfContainer);
+            component.localScale = Vector3.one;
+        }
+    }
+
+    [Serializable]
+    public class StoreGroupModel
+    {
+        public string type;
+        public long next_update;
+        public List<StoreItemModel> items;
+    }
+
+    [Serializable]
+    public class StoreItemModel
+    {
+        public string id;
+        public string category;
+        public DateRangeModel date_range;
+        public string currency_type;
+        public float cost;
+        public string item_type;
+        public string image;
+        public float value;
+        public string label;
+        public string promo_label;
+        public string description;
+        public string use_action;
+        public string other;
+        public int shine;
+        public int purchased;
+        public GameObject spawnPoint;
+        public int disableDropCountText;
+    }
+}
