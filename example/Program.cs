@@ -1,4 +1,11 @@
+using System;
+using System.IO;
+using GA;
+using GameSparks.Api.Messages;
+using GameSparks.Core;
 using Prirofen.Core;
+using Prirofen.Gamesparks.Modules.Bulletin;
+using Prirofen.Gamesparks.Modules.League;
 using Prirofen.Framework;
 using UnityEngine;
 using UnityEngine.UI;
@@ -13,9 +20,39 @@ public static class Program
     public static void Main()
     {
         EngineHost.Reset();
+        ServeBackend();
         BuildFramework();
-        EngineHost.Run(3f);
+        BuildBackend();
+        EngineHost.Run(1f);
+        GameServer.Push(new ScriptMessage(GSData.FromJson("{\"extCode\":\"event_bulletin_update\",\"data\":" + Data("bulletin") + "}")));
+        EngineHost.Run(2f);
+        Debug.Log("Signed in as " + GSAccount.GetDisplayName() + " with " + PlayerCloud.GetCurrency(CurrencyType.Gems) + " gems; "
+            + BulletinModule.Posts.Count + " bulletin post(s)");
         Debug.Log("Game ran for " + Time.time.ToString("F1") + " s over " + Time.frameCount + " frames");
+    }
+
+    static string Data(string name)
+    {
+        return File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "data", name + ".json"));
+    }
+
+    /// <summary>The stand-in server's answers to the game's start.</summary>
+    static void ServeBackend()
+    {
+        GameServer.Handle("DeviceAuthenticationRequest", request =>
+            GSData.FromJson("{\"userId\":\"p-1001\",\"displayName\":\"Brawler " + request.GetString("deviceId") + "\"}"));
+        GameServer.Handle("LogEventRequest", "retrieve_player_bundle", request => GSData.FromJson("{\"scriptData\":" + Data("player") + "}"));
+        GameServer.Handle("LogEventRequest", "retrieve_meta_data", request => GSData.FromJson("{\"scriptData\":" + Data("meta") + "}"));
+    }
+
+    /// <summary>The backend's persistent objects: the link to the server and its data modules.</summary>
+    static void BuildBackend()
+    {
+        var backend = new GameObject("Backend");
+        UnityEngine.Object.DontDestroyOnLoad(backend);
+        backend.AddComponent<GSGANet>();
+        backend.AddComponent<LeagueModule>();
+        backend.AddComponent<BulletinModule>();
     }
 
     /// <summary>The V2Game object with its screens, pop-ups and effect pool.</summary>

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using GameSparks.Core;
 using UnityEngine;
 using Xunit;
 
@@ -12,6 +13,25 @@ public abstract class EngineTest
     protected EngineTest()
     {
         EngineHost.Reset();
+        GameServer.Reset();
+    }
+
+    /// <summary>A document from JSON text (single quotes allowed).</summary>
+    protected static GSData Json(string json)
+    {
+        return GSData.FromJson(json);
+    }
+
+    /// <summary>The stand-in server answers the event with this document.</summary>
+    protected static void Reply(string eventKey, string json, string requestType = "LogEventRequest")
+    {
+        GameServer.Handle(requestType, eventKey, request => Json(json));
+    }
+
+    /// <summary>The last request the game sent with this event key.</summary>
+    protected static GSData Sent(string eventKey)
+    {
+        return GameServer.Received.FindLast(r => r.GetString("eventKey") == eventKey);
     }
 
     /// <summary>A prefab registered at the Resources path, with the given components.</summary>

@@ -158,6 +158,7 @@ namespace UnityEngine
     public static class SystemInfo
     {
         public static string operatingSystem { get { return Environment.OSVersion.ToString(); } }
+        public static string deviceUniqueIdentifier { get { return Environment.MachineName; } }
     }
 
     /// <summary>
