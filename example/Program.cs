@@ -1,11 +1,14 @@
 using System;
 using System.IO;
 using GA;
+using GA.Analytic;
+using GA.Modules.Assets.Icon;
 using GameSparks.Api.Messages;
 using GameSparks.Core;
 using Prirofen.Core;
 using Prirofen.Gamesparks.Modules.Bulletin;
 using Prirofen.Gamesparks.Modules.League;
+using Prirofen.Social.Platform;
 using Prirofen.Framework;
 using UnityEngine;
 using UnityEngine.UI;
@@ -23,17 +26,25 @@ public static class Program
         ServeBackend();
         BuildFramework();
         BuildBackend();
+        BuildIcons();
+        BuildSocial();
         EngineHost.Run(1f);
-        GameServer.Push(new ScriptMessage(GSData.FromJson("{\"extCode\":\"event_bulletin_update\",\"data\":" + Data("bulletin") + "}")));
+        Push("event_bulletin_update", "bulletin");
+        Push("social_friend_status", "friends");
         EngineHost.Run(2f);
         Debug.Log("Signed in as " + GSAccount.GetDisplayName() + " with " + PlayerCloud.GetCurrency(CurrencyType.Gems) + " gems; "
-            + BulletinModule.Posts.Count + " bulletin post(s)");
+            + BulletinModule.Posts.Count + " bulletin post(s), " + SocialManager.GetFriends().Count + " friend(s)");
         Debug.Log("Game ran for " + Time.time.ToString("F1") + " s over " + Time.frameCount + " frames");
     }
 
     static string Data(string name)
     {
         return File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "data", name + ".json"));
+    }
+
+    static void Push(string extCode, string dataFile)
+    {
+        GameServer.Push(new ScriptMessage(GSData.FromJson("{\"extCode\":\"" + extCode + "\",\"data\":" + Data(dataFile) + "}")));
     }
 
     /// <summary>The stand-in server's answers to the game's start.</summary>
@@ -43,6 +54,7 @@ public static class Program
             GSData.FromJson("{\"userId\":\"p-1001\",\"displayName\":\"Brawler " + request.GetString("deviceId") + "\"}"));
         GameServer.Handle("LogEventRequest", "retrieve_player_bundle", request => GSData.FromJson("{\"scriptData\":" + Data("player") + "}"));
         GameServer.Handle("LogEventRequest", "retrieve_meta_data", request => GSData.FromJson("{\"scriptData\":" + Data("meta") + "}"));
+        GameServer.Handle("LogEventRequest", "retrieve_api_keys", request => GSData.FromJson("{\"scriptData\":" + Data("keys") + "}"));
     }
 
     /// <summary>The backend's persistent objects: the link to the server and its data modules.</summary>
@@ -53,6 +65,32 @@ public static class Program
         backend.AddComponent<GSGANet>();
         backend.AddComponent<LeagueModule>();
         backend.AddComponent<BulletinModule>();
+        backend.AddComponent<ApiKeyLibrary>();
+        backend.AddComponent<ScreenTracker>();
+    }
+
+    /// <summary>The social layer: the friends manager with its settings and the Facebook helper.</summary>
+    static void BuildSocial()
+    {
+        var social = new GameObject("Social");
+        UnityEngine.Object.DontDestroyOnLoad(social);
+        social.SetActive(false);
+        social.AddComponent<SocialManager>().settings = ScriptableObject.CreateInstance<PlatformSettings>();
+        social.AddComponent<FacebookHelper>();
+        social.SetActive(true);
+    }
+
+    /// <summary>The game's icons: blank placeholders.</summary>
+    static void BuildIcons()
+    {
+        var icons = ScriptableObject.CreateInstance<IconResource>();
+        foreach (string name in new[] { "division_1", "division_2", "division_3", "division_4", "defaultfriendimage", "Facebook", "WeChat", "generic_tab" })
+        {
+            icons.items.Add(new IconResource.Item { name = name, image = new Sprite { name = name } });
+        }
+        var container = new GameObject("Icons");
+        UnityEngine.Object.DontDestroyOnLoad(container);
+        container.AddComponent<IconResourceContainer>().resources.Add(icons);
     }
 
     /// <summary>The V2Game object with its screens, pop-ups and effect pool.</summary>

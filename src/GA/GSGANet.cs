@@ -1,5 +1,7 @@
+using System;
 using GameSparks.Api.Messages;
 using GameSparks.Api.Requests;
+using GameSparks.Core;
 using UnityEngine;
 
 namespace GA
@@ -55,6 +57,19 @@ namespace GA
                     Notification.Post("CONNECT_LOGINSUCCESS");
                 });
             });
+        }
+
+        /// <summary>
+        /// Runs the action for a reply that carries no error.
+        /// </summary>
+        public static void ResponseVersionHandler(GSTypedResponse response, Action action)
+        {
+            if (response.HasErrors)
+            {
+                Debug.LogError("GSGANet: error reply " + response.JSONString);
+                return;
+            }
+            action();
         }
 
         private static void PostScriptMessage(ScriptMessage message)

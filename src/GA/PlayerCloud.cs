@@ -14,6 +14,7 @@ namespace GA
         {
             public string playerId;
             public Dictionary<string, int> currency = new Dictionary<string, int>();
+            public Dictionary<string, PrestigeItem> prestigeWallet = new Dictionary<string, PrestigeItem>();
             public LeagueModule.LeagueDataModel leagueModule = new LeagueModule.LeagueDataModel { leagueData = new List<LeagueModule.LeagueInstanceData>() };
         }
 
@@ -33,6 +34,11 @@ namespace GA
         {
             int amount;
             return document.currency.TryGetValue(type.ToString(), out amount) ? amount : 0;
+        }
+
+        public static Dictionary<string, PrestigeItem> GetPrestigeWallet()
+        {
+            return document.prestigeWallet;
         }
 
         #region League

@@ -82,3 +82,34 @@ namespace GameSparks.Api.Requests
         public FacebookConnectRequest SetAccessToken(string accessToken) { request.AddString("accessToken", accessToken); return this; }
     }
 }
+
+namespace GameSparks.Api.Requests
+{
+    public class SocialDisconnectRequest : GSTypedRequest<SocialDisconnectRequest, SocialDisconnectResponse>
+    {
+        public SocialDisconnectRequest() : base("SocialDisconnectRequest") { }
+        protected override GSTypedResponse BuildResponse(GSObject response) { return new SocialDisconnectResponse(response); }
+        public SocialDisconnectRequest SetSystemId(string systemId) { request.AddString("systemId", systemId); return this; }
+    }
+
+    public class GetPropertyRequest : GSTypedRequest<GetPropertyRequest, GetPropertyResponse>
+    {
+        public GetPropertyRequest() : base("GetPropertyRequest") { }
+        protected override GSTypedResponse BuildResponse(GSObject response) { return new GetPropertyResponse(response); }
+        public GetPropertyRequest SetPropertyShortCode(string shortCode) { request.AddString("propertyShortCode", shortCode); return this; }
+    }
+}
+
+namespace GameSparks.Api.Responses
+{
+    public class SocialDisconnectResponse : GSTypedResponse
+    {
+        public SocialDisconnectResponse(GSData data) : base(data) { }
+    }
+
+    public class GetPropertyResponse : GSTypedResponse
+    {
+        public GetPropertyResponse(GSData data) : base(data) { }
+        public GSData Property { get { return response.GetGSData("property"); } }
+    }
+}

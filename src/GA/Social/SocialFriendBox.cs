@@ -1,7 +1,5 @@
 #region
 
-using Assets.Script.GameLogic.Modules.Objects;
-using Assets.Script.GameLogic.Modules.PrestigeSystem;
 using GA.UI;
 using UnityEngine;
 using UnityEngine.UI;

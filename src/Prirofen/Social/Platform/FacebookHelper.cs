@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using System.Security.Cryptography.X509Certificates;
 using Facebook.Unity;
 using GA;
-using GA.WebAPI;
-using GA.WebAPI.Authentication;
 using GameSparks.Api.Messages;
 using GameSparks.Api.Requests;
 using GameSparks.Api.Responses;

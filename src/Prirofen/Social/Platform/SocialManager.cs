@@ -251,7 +251,7 @@ namespace Prirofen.Social.Platform
         /// </summary>
         /// <param name="friendsList"></param>
         /// <returns></returns>
-        public static IEnumerator LoadAvatar(FriendInfo friendInfo, Image avatarImage)
+        public static IEnumerator LoadAvatar(FriendInfo friendInfo, Image avatarImage = null)
         {
             Sprite rSprite = null;
 
@@ -333,6 +333,7 @@ namespace Prirofen.Social.Platform
             FriendInfo info = new FriendInfo();
             info.playerId = status.playerId;
             info.socialId = status.socialId;
+            info.platform = status.socialPlatform;
             info.displayName = status.displayName;
             info.lastSeen = status.lastSeen;
             info.prestige = status.prestige;

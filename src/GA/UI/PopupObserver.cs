@@ -1,0 +1,39 @@
+using System;
+using System.Collections;
+using DoozyUI;
+
+namespace GA.UI
+{
+    /// <summary>
+    /// Sits on a modal window: hands the window's scripts the payload it was opened with, once they
+    /// have started.
+    /// </summary>
+    public class PopupObserver : MonoBase
+    {
+        public Action<object> onOpenEvent;
+        public UIElement element;
+
+        protected override void Awake()
+        {
+            base.Awake();
+            if (element == null)
+            {
+                element = GetComponentInChildren<UIElement>();
+            }
+        }
+
+        public void Open(object payload)
+        {
+            StartCoroutine(OpenWhenStarted(payload));
+        }
+
+        private IEnumerator OpenWhenStarted(object payload)
+        {
+            yield return null;
+            if (onOpenEvent != null)
+            {
+                onOpenEvent(payload);
+            }
+        }
+    }
+}
