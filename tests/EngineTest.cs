@@ -1,3 +1,4 @@
+global using GameSparks.Core;
 using System;
 using System.Collections;
 using System.Collections.Generic;

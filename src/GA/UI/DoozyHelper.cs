@@ -19,6 +19,7 @@ namespace GA.UI
             window.transform.SetParent(transform, false);
             PopupObserver observer = window.GetComponentInChildren<PopupObserver>();
             observer.element.Show();
+            UIDoozyBlockerController.Get.openedList.Add(observer.element);
             observer.Open(payload);
         }
     }

@@ -20,6 +20,21 @@ namespace GA.UI
             {
                 element = GetComponentInChildren<UIElement>();
             }
+            element.onHide.AddListener(Closed);
+        }
+
+        protected override void OnDisable()
+        {
+            base.OnDisable();
+            Closed();
+        }
+
+        /// <summary>
+        /// A hidden window is no longer open.
+        /// </summary>
+        private void Closed()
+        {
+            UIDoozyBlockerController.Get.openedList.Remove(element);
         }
 
         public void Open(object payload)

@@ -1,6 +1,5 @@
 #region
 
-using Assets.Script.Prirofen.Tools.LanguageTools;
 using I2.Loc;
 using LitJson;
 using System;
