@@ -107,6 +107,11 @@ public abstract class EngineTest : IDisposable
         return posts;
     }
 
+    protected static T Part<T>(GameObject parent, string name) where T : Component
+    {
+        return Child(parent, name).AddComponent<T>();
+    }
+
     protected static GameObject Child(GameObject parent, string name)
     {
         var go = new GameObject(name);

@@ -157,11 +157,6 @@ public class SocialTests : EngineTest
         Assert.Equal("Sam", name);
     }
 
-    static T Part<T>(GameObject parent, string name) where T : Component
-    {
-        return Child(parent, name).AddComponent<T>();
-    }
-
     static SocialFriendBox FriendBoxTemplate(GameObject parent)
     {
         var go = Child(parent, "friend");

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using GA.Server;
 using GameSparks.Core;
 using LitJson;
 
@@ -13,6 +14,7 @@ namespace GA
         {
             public Dictionary<string, List<int>> prestigeRanks = new Dictionary<string, List<int>>();
             public int matchmakingInterval;
+            public List<LeagueType> leagues = new List<LeagueType>();
         }
 
         private static MetaDocument document = new MetaDocument();
@@ -38,6 +40,24 @@ namespace GA
         public static int getMatchmakingInterval()
         {
             return document.matchmakingInterval;
+        }
+
+        public static LeagueType getLeagueModuleByType(string leagueType)
+        {
+            return document.leagues.Find(league => league.type == leagueType);
+        }
+
+        /// <summary>
+        /// The rewards of the division with that name, in whichever league holds it; null when none does.
+        /// </summary>
+        public static DivisionRewards getLeagueRewardsByDiv(string divisionName)
+        {
+            foreach (LeagueType league in document.leagues)
+            {
+                DivisionRewards division = league.divisions.Find(d => d.divName == divisionName);
+                if (division != null) return division;
+            }
+            return null;
         }
     }
 }
