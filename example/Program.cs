@@ -33,7 +33,8 @@ public static class Program
         Push("social_friend_status", "friends");
         EngineHost.Run(2f);
         Debug.Log("Signed in as " + GSAccount.GetDisplayName() + " with " + PlayerCloud.GetCurrency(CurrencyType.Gems) + " gems; "
-            + BulletinModule.Posts.Count + " bulletin post(s), " + SocialManager.GetFriends().Count + " friend(s)");
+            + BulletinModule.Posts.Count + " bulletin post(s), " + SocialManager.GetFriends().Count + " friend(s), "
+            + GA.Modules.Store.StoreModule.GetStoreData().items.Count + " store item(s)");
         Debug.Log("Game ran for " + Time.time.ToString("F1") + " s over " + Time.frameCount + " frames");
     }
 
@@ -54,6 +55,7 @@ public static class Program
             GSData.FromJson("{\"userId\":\"p-1001\",\"displayName\":\"Brawler " + request.GetString("deviceId") + "\"}"));
         GameServer.Handle("LogEventRequest", "retrieve_player_bundle", request => GSData.FromJson("{\"scriptData\":" + Data("player") + "}"));
         GameServer.Handle("LogEventRequest", "retrieve_meta_data", request => GSData.FromJson("{\"scriptData\":" + Data("meta") + "}"));
+        GameServer.Handle("LogEventRequest", "store_retrieve_listing", request => GSData.FromJson("{\"scriptData\":" + Data("store") + "}"));
         GameServer.Handle("LogEventRequest", "retrieve_api_keys", request => GSData.FromJson("{\"scriptData\":" + Data("keys") + "}"));
     }
 

@@ -53,6 +53,7 @@ namespace GA
                         return;
                     }
                     MetaCloud.Load(meta.ScriptData);
+                    GA.Modules.Store.StoreModule.ReloadStore();
                     Notification.Post("SET_GAMESPARKS_LISTENERS");
                     Notification.Post("CONNECT_LOGINSUCCESS");
                 });

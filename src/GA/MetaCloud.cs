@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using GA.Server;
+using GameSparks.Api.Requests;
 using GameSparks.Core;
 using LitJson;
 
@@ -18,6 +19,7 @@ namespace GA
         }
 
         private static MetaDocument document = new MetaDocument();
+        private static GSData chestTiers;
 
         public static void Load(GSData meta)
         {
@@ -40,6 +42,20 @@ namespace GA
         public static int getMatchmakingInterval()
         {
             return document.matchmakingInterval;
+        }
+
+        /// <summary>
+        /// Asks the server for the chest tiers and keeps its answer.
+        /// </summary>
+        public static void UpdateChestTier()
+        {
+            new LogEventRequest_retrieve_chest_tierinfo().Send(response =>
+            {
+                if (!response.HasErrors)
+                {
+                    chestTiers = response.ScriptData;
+                }
+            });
         }
 
         public static LeagueType getLeagueModuleByType(string leagueType)

@@ -13,8 +13,6 @@ namespace GA
     using GameSparks.Core;
 
     using GA.UI;
-    using GA.UX;
-    using Prime31.MessageKit;
     using Prirofen.Tools;
 
     public class StoreMenu : MonoBase

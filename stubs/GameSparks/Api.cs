@@ -113,3 +113,22 @@ namespace GameSparks.Api.Responses
         public GSData Property { get { return response.GetGSData("property"); } }
     }
 }
+
+namespace GameSparks.Api.Requests
+{
+    public class AnalyticsRequest : GSTypedRequest<AnalyticsRequest, AnalyticsResponse>
+    {
+        public AnalyticsRequest() : base("AnalyticsRequest") { }
+        protected override GSTypedResponse BuildResponse(GSObject response) { return new AnalyticsResponse(response); }
+        public AnalyticsRequest SetKey(string key) { request.AddString("key", key); return this; }
+        public AnalyticsRequest SetData(GSData data) { request.AddObject("data", data); return this; }
+    }
+}
+
+namespace GameSparks.Api.Responses
+{
+    public class AnalyticsResponse : GSTypedResponse
+    {
+        public AnalyticsResponse(GSData data) : base(data) { }
+    }
+}
