@@ -3,12 +3,15 @@ using System.IO;
 using GA;
 using GA.Analytic;
 using GA.Modules.Assets.Icon;
+using GA.Modules.Mount;
+using GA.Modules.SideNotification;
 using GameSparks.Api.Messages;
 using GameSparks.Core;
 using Prirofen.Core;
 using Prirofen.Gamesparks.Modules.Bulletin;
 using Prirofen.Gamesparks.Modules.League;
 using Prirofen.Social.Platform;
+using UnityEngine.SceneManagement;
 using Prirofen.Framework;
 using UnityEngine;
 using UnityEngine.UI;
@@ -28,13 +31,19 @@ public static class Program
         BuildBackend();
         BuildIcons();
         BuildSocial();
+        BuildGame();
         EngineHost.Run(1f);
         Push("event_bulletin_update", "bulletin");
         Push("social_friend_status", "friends");
+        GameServer.Push(new ScriptMessage(GSData.FromJson("{\"extCode\":\"NOTIFICATION_MESSAGE\",\"data\":{\"prefab\":\"side\","
+            + "\"icon\":\"division_2\",\"title\":\"Welcome back\",\"body\":\"Your league is running\",\"highPriority\":\"HIGH\",\"lifeTime\":3}}")));
+        EngineHost.Run(0.5f);
+        SceneManager.LoadScene("MainMenu");
         EngineHost.Run(2f);
         Debug.Log("Signed in as " + GSAccount.GetDisplayName() + " with " + PlayerCloud.GetCurrency(CurrencyType.Gems) + " gems; "
             + BulletinModule.Posts.Count + " bulletin post(s), " + SocialManager.GetFriends().Count + " friend(s), "
-            + GA.Modules.Store.StoreModule.GetStoreData().items.Count + " store item(s)");
+            + GA.Modules.Store.StoreModule.GetStoreData().items.Count + " store item(s), "
+            + DoozyUI.UIManager.Notifications.Count + " notice(s) shown in " + SceneManager.GetActiveScene().name);
         Debug.Log("Game ran for " + Time.time.ToString("F1") + " s over " + Time.frameCount + " frames");
     }
 
@@ -69,6 +78,22 @@ public static class Program
         backend.AddComponent<BulletinModule>();
         backend.AddComponent<ApiKeyLibrary>();
         backend.AddComponent<ScreenTracker>();
+    }
+
+    /// <summary>The game's managers: settings, side notifications, mounts and friendly matches.</summary>
+    static void BuildGame()
+    {
+        var game = new GameObject("GameManager");
+        UnityEngine.Object.DontDestroyOnLoad(game);
+        game.SetActive(false);
+        game.AddComponent<GameManager>();
+        var notifications = game.AddComponent<NotificationModule>();
+        notifications.lowPriorityScenes = new System.Collections.Generic.List<string> { "MainMenu" };
+        notifications.highPriorityScenes = new System.Collections.Generic.List<string> { "MainMenu", "MatchLoadingScene" };
+        game.AddComponent<MountModule>();
+        game.AddComponent<FriendlyMatch>();
+        game.AddComponent<MatchInvitation>();
+        game.SetActive(true);
     }
 
     /// <summary>The social layer: the friends manager with its settings and the Facebook helper.</summary>

@@ -1,7 +1,11 @@
+using System;
+
 /// <summary>
-/// Holds the game's settings.
+/// Holds the game's settings, and the action to try again after a failure.
 /// </summary>
 public class GameManager : MonoSingleton<GameManager>
 {
     public GlobalSettings globalSettings = new GlobalSettings();
+
+    public Action tryAgainCallback;
 }

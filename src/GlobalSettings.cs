@@ -15,5 +15,19 @@ public class GlobalSettings
         public float iterateDelay = 3f;
     }
 
+    [Serializable]
+    public class NotificationSettings
+    {
+        /// <summary>Seconds between two high priority notices.</summary>
+        public float interval = 2f;
+    }
+
     public PopupHandlerSettings popupHandler = new PopupHandlerSettings();
+    public NotificationSettings notification = new NotificationSettings();
+
+    /// <summary>Seconds a network wait may last before it counts as a data error; 0 waits forever.</summary>
+    public float netWaitLifeTime = 10f;
+
+    /// <summary>Data errors after which the client restarts; 0 never restarts.</summary>
+    public int maxDataErrorCount = 3;
 }

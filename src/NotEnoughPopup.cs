@@ -1,4 +1,3 @@
-using DG.Tweening;
 using GA.UI;
 using I2.Loc;
 using UnityEngine;

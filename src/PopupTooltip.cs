@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using GA.UI;
 using GA;
 using I2.Loc;
-using DG.Tweening;
 
 /// <summary>
 /// Ability tooltip for a creature; the keys are made from the mount and category.

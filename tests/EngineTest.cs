@@ -68,6 +68,7 @@ public abstract class EngineTest : IDisposable
         var icons = ScriptableObject.CreateInstance<IconResource>();
         foreach (string name in names) icons.items.Add(new IconResource.Item { name = name, image = new Sprite { name = name } });
         var container = new GameObject("icons").AddComponent<IconResourceContainer>();
+        UnityEngine.Object.DontDestroyOnLoad(container);
         container.resources.Add(icons);
         return container;
     }

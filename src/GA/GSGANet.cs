@@ -13,6 +13,19 @@ namespace GA
     /// </summary>
     public class GSGANet : MonoSingleton<GSGANet>
     {
+        /// <summary>
+        /// Data requests that failed to come back in time.
+        /// </summary>
+        public static int DataRetreivalErrors;
+
+        /// <summary>
+        /// The game's settings: the same object as GameManager's.
+        /// </summary>
+        public GlobalSettings globalSettings
+        {
+            get { return GameManager.Get.globalSettings; }
+        }
+
         protected override void Start()
         {
             base.Start();

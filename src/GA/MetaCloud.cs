@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using GA.Modules.Mount;
 using GA.Server;
 using GameSparks.Api.Requests;
 using GameSparks.Core;
@@ -16,6 +17,8 @@ namespace GA
             public Dictionary<string, List<int>> prestigeRanks = new Dictionary<string, List<int>>();
             public int matchmakingInterval;
             public List<LeagueType> leagues = new List<LeagueType>();
+            public List<MountStats> mounts = new List<MountStats>();
+            public MountConfigData mountModule = new MountConfigData();
         }
 
         private static MetaDocument document = new MetaDocument();
@@ -56,6 +59,16 @@ namespace GA
                     chestTiers = response.ScriptData;
                 }
             });
+        }
+
+        public static MountStats getMountByID(int id)
+        {
+            return document.mounts.Find(mount => mount.id == id);
+        }
+
+        public static MountConfigData GetMountModuleInfo()
+        {
+            return document.mountModule;
         }
 
         public static LeagueType getLeagueModuleByType(string leagueType)

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using GameSparks.Core;
 using LitJson;
+using Prirofen.Gamesparks.Modules.Inventory;
 using Prirofen.Gamesparks.Modules.League;
 
 namespace GA
@@ -14,6 +15,9 @@ namespace GA
         {
             public string playerId;
             public Dictionary<string, int> currency = new Dictionary<string, int>();
+            public Dictionary<string, MountItem> mounts = new Dictionary<string, MountItem>();
+            public Dictionary<string, MountLevelData> mountLevels = new Dictionary<string, MountLevelData>();
+            public PlayerInventory inventory = new PlayerInventory();
             public Dictionary<string, PrestigeItem> prestigeWallet = new Dictionary<string, PrestigeItem>();
             public LeagueModule.LeagueDataModel leagueModule = new LeagueModule.LeagueDataModel { leagueData = new List<LeagueModule.LeagueInstanceData>() };
         }
@@ -34,6 +38,30 @@ namespace GA
         {
             int amount;
             return document.currency.TryGetValue(type.ToString(), out amount) ? amount : 0;
+        }
+
+        public static PlayerInventory Inventory
+        {
+            get { return document.inventory; }
+        }
+
+        public static void SetMountItem(MountItem mount)
+        {
+            document.mounts[mount.id] = mount;
+        }
+
+        /// <summary>
+        /// Null when the player has no such mount.
+        /// </summary>
+        public static MountItem GetMountItem(string id)
+        {
+            MountItem mount;
+            return document.mounts.TryGetValue(id, out mount) ? mount : null;
+        }
+
+        public static void SetMountLevelItem(MountLevelData levelData)
+        {
+            document.mountLevels[levelData.id] = levelData;
         }
 
         public static Dictionary<string, PrestigeItem> GetPrestigeWallet()

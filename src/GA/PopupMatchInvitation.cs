@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using DoozyUI;
 using GA.UI;
-using GA.Utility;
 
 namespace GA
 {
@@ -85,9 +84,9 @@ namespace GA
         {
             IsOpen = false;
 
-            if(IsInvoking("CheckExpireTime")) 
+            if(IsInvoking("RejectRequest")) 
             {
-                CancelInvoke("CheckExpireTime");
+                CancelInvoke("RejectRequest");
             }
         }
 

@@ -8,7 +8,8 @@ namespace DoozyUI
 {
     /// <summary>
     /// A UI element by its name ("Popup/GameStarting"). onShow and onHide carry the editor's
-    /// wiring; a hidden element is deactivated unless disableWhenHidden is off.
+    /// wiring: onShow fires as the show animation starts, on the next frame. A hidden element is
+    /// deactivated unless disableWhenHidden is off.
     /// </summary>
     public class UIElement : MonoBehaviour
     {
@@ -23,7 +24,7 @@ namespace DoozyUI
         {
             gameObject.SetActive(true);
             isVisible = true;
-            onShow.Invoke();
+            EngineHost.Schedule(() => { if (isVisible) onShow.Invoke(); });
         }
 
         public void Hide()

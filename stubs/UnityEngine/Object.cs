@@ -157,6 +157,12 @@ namespace UnityEngine
             return default(T);
         }
 
+        public T GetComponentInParent<T>()
+        {
+            T found = GetComponent<T>();
+            return found != null || transform.parent == null ? found : transform.parent.gameObject.GetComponentInParent<T>();
+        }
+
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
         {
             return Subtree().Where(go => includeInactive || go.activeInHierarchy).SelectMany(go => go.components.OfType<T>()).ToArray();
@@ -187,6 +193,8 @@ namespace UnityEngine
         public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
 
         public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
+
+        public T GetComponentInParent<T>() { return gameObject.GetComponentInParent<T>(); }
 
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return gameObject.GetComponentsInChildren<T>(includeInactive); }
     }

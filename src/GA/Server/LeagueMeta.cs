@@ -47,3 +47,16 @@ namespace GA.Server
         public List<Item> reward = new List<Item>();
     }
 }
+
+namespace GA.Server
+{
+    /// <summary>
+    /// A mount's base stats in the meta data.
+    /// </summary>
+    [Serializable]
+    public class MountStats
+    {
+        public int id;
+        public float hp;
+    }
+}

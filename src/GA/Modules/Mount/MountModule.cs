@@ -1,18 +1,12 @@
 using System.Collections.Generic;
 using UnityEngine;
 using GA;
-using GA.Modules.Assets.Effect;
 using GA.Modules;
 using LitJson;
 using Prirofen.Gamesparks.Modules.Inventory;
 using GS = GameSparks.Api;
 
-using GA.GameSparks.Modules.Character;
-using GA.Modules.Core;
-using GA.Modules.Helper;
 using GA.Db;
-using GA.GameSparks.Modules.Accounts.Session;
-using Prirofen.GameSparks.Modules.character;
 using MyPlayer = GA.PlayerCloud;
 
 namespace GA.Modules.Mount

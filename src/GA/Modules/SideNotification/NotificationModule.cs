@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using GA;
-using DG.Tweening;
 using System;
 
 using LitJson;
@@ -33,8 +32,19 @@ namespace GA.Modules.SideNotification
             AddListener(EVENT_ID, OnNotification);
         }
 
+        /// <summary>
+        /// Notices queued outside a listed scene show once one loads.
+        /// </summary>
         void OnLevelWasLoaded(int level)
         {
+            if (InHighPriority() && highCoroutine == null)
+            {
+                highCoroutine = StartCoroutine(ShowHighPriorityQue());
+            }
+            if (InLowPriority() && lowCoroutine == null)
+            {
+                lowCoroutine = StartCoroutine(ShowLowPriorityQue());
+            }
         }
 
         void OnNotification(EventInfo info){
@@ -61,7 +71,7 @@ namespace GA.Modules.SideNotification
                 // priority scene.
                 if (InLowPriority() && lowCoroutine == null)
                 {
-                    StartCoroutine(ShowLowPriorityQue());
+                    lowCoroutine = StartCoroutine(ShowLowPriorityQue());
                 }
             }
         }

@@ -23,6 +23,7 @@ namespace GA.UI.Popups
         protected override void Start()
         {
             base.Start();
+            popupObserver = GetComponentInParent<PopupObserver>();
             // A lifetime of zero or less leaves the overlay up until it is closed.
             if (MonoSingleton<GSGANet>.Get.globalSettings.netWaitLifeTime > 0)
             {

@@ -1,9 +1,7 @@
 using UnityEngine;
 using GA.UI;
 using GA;
-using GA.Store;
 using UnityEngine.UI;
-using GA.Utility;
 
 // Popup to explain why you didnt get an ad
 // ex. no connection
