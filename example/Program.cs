@@ -32,6 +32,7 @@ public static class Program
         BuildIcons();
         BuildSocial();
         BuildGame();
+        BuildAnalytics();
         EngineHost.Run(1f);
         Push("event_bulletin_update", "bulletin");
         Push("social_friend_status", "friends");
@@ -43,7 +44,8 @@ public static class Program
         Debug.Log("Signed in as " + GSAccount.GetDisplayName() + " with " + PlayerCloud.GetCurrency(CurrencyType.Gems) + " gems; "
             + BulletinModule.Posts.Count + " bulletin post(s), " + SocialManager.GetFriends().Count + " friend(s), "
             + GA.Modules.Store.StoreModule.GetStoreData().items.Count + " store item(s), "
-            + DoozyUI.UIManager.Notifications.Count + " notice(s) shown in " + SceneManager.GetActiveScene().name);
+            + DoozyUI.UIManager.Notifications.Count + " notice(s) shown in " + SceneManager.GetActiveScene().name + ", "
+            + GameServer.Received.FindAll(r => r.GetString("@class") == ".AnalyticsRequest").Count + " analytics event(s) sent");
         Debug.Log("Game ran for " + Time.time.ToString("F1") + " s over " + Time.frameCount + " frames");
     }
 
@@ -65,6 +67,7 @@ public static class Program
         GameServer.Handle("LogEventRequest", "retrieve_player_bundle", request => GSData.FromJson("{\"scriptData\":" + Data("player") + "}"));
         GameServer.Handle("LogEventRequest", "retrieve_meta_data", request => GSData.FromJson("{\"scriptData\":" + Data("meta") + "}"));
         GameServer.Handle("LogEventRequest", "store_retrieve_listing", request => GSData.FromJson("{\"scriptData\":" + Data("store") + "}"));
+        GameServer.Handle("AnalyticsRequest", request => new GSData());
         GameServer.Handle("LogEventRequest", "retrieve_api_keys", request => GSData.FromJson("{\"scriptData\":" + Data("keys") + "}"));
     }
 
@@ -94,6 +97,16 @@ public static class Program
         game.AddComponent<FriendlyMatch>();
         game.AddComponent<MatchInvitation>();
         game.SetActive(true);
+    }
+
+    /// <summary>Analytics: the event trigger, Unity Analytics events and the match-end parser.</summary>
+    static void BuildAnalytics()
+    {
+        var analytics = new GameObject("Analytics");
+        UnityEngine.Object.DontDestroyOnLoad(analytics);
+        analytics.AddComponent<AnalyicEventTrigger>();
+        analytics.AddComponent<UnityAnalyticsManager>();
+        analytics.AddComponent<UnityAnalyticsJsonParser>();
     }
 
     /// <summary>The social layer: the friends manager with its settings and the Facebook helper.</summary>

@@ -1,10 +1,7 @@
 using UnityEngine;
 using System;
-using GS;
-using arena;
 using System.Collections.Generic;
 using GA.Analytic;
-using silversmith.util;
 
 public class AnalyicEventTrigger : MonoBase
 {

@@ -8,4 +8,11 @@ public class GameManager : MonoSingleton<GameManager>
     public GlobalSettings globalSettings = new GlobalSettings();
 
     public Action tryAgainCallback;
+
+    public GA.Analytic.AnalyticManager analyticManager = new GA.Analytic.AnalyticManager();
+
+    public ProductionInfo.DevMode GetDevMode()
+    {
+        return globalSettings.devMode;
+    }
 }

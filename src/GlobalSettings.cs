@@ -30,4 +30,6 @@ public class GlobalSettings
 
     /// <summary>Data errors after which the client restarts; 0 never restarts.</summary>
     public int maxDataErrorCount = 3;
+
+    public ProductionInfo.DevMode devMode = ProductionInfo.DevMode.Normal;
 }

@@ -4,7 +4,6 @@ using UnityEngine;
 using SimpleJSON;
 using UnityEngine.SceneManagement;
 using GameSparks.Core;
-using Assets.Scripts.LeaderBoards;
 using UnityEngine.Analytics;
 
 /// <summary>
@@ -433,6 +432,8 @@ public class UnityAnalyticsJsonParser : MonoSingleton<UnityAnalyticsJsonParser> 
                     break;
             }
         }
+
+        UnityAnalyticsManager.Get.MatchEndEvent5(UA_MATCH_END5, ua_obj5);
     }
 
     /**

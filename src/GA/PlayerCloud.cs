@@ -14,6 +14,8 @@ namespace GA
         private class PlayerDocument
         {
             public string playerId;
+            public PlayerInfoItem info = new PlayerInfoItem();
+            public PlayerAvatarItem avatar = new PlayerAvatarItem();
             public Dictionary<string, int> currency = new Dictionary<string, int>();
             public Dictionary<string, MountItem> mounts = new Dictionary<string, MountItem>();
             public Dictionary<string, MountLevelData> mountLevels = new Dictionary<string, MountLevelData>();
@@ -32,6 +34,29 @@ namespace GA
         public static string GetPlayerID()
         {
             return document.playerId;
+        }
+
+        public static PlayerInfoItem GetInfo()
+        {
+            return document.info;
+        }
+
+        public static PlayerAvatarItem GetAvatar()
+        {
+            return document.avatar;
+        }
+
+        /// <summary>
+        /// The player's mounts by id.
+        /// </summary>
+        public static Dictionary<string, object> GetMountsDictionary()
+        {
+            var mounts = new Dictionary<string, object>();
+            foreach (var mount in document.mounts)
+            {
+                mounts.Add(mount.Key, mount.Value);
+            }
+            return mounts;
         }
 
         public static int GetCurrency(CurrencyType type)

@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 using Newtonsoft.Json.Serialization;
 
 namespace UnityEngine
@@ -34,13 +35,16 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>A value that does not fit its field's type leaves the field as it was.</summary>
         static readonly JsonSerializerSettings settings = new JsonSerializerSettings
         {
             ContractResolver = new UnityRules(),
             ConstructorHandling = ConstructorHandling.AllowNonPublicDefaultConstructor,
+            Error = (sender, args) => args.ErrorContext.Handled = true,
         };
 
-        public static T FromJson<T>(string json) { return JsonConvert.DeserializeObject<T>(json, settings); }
+        /// <summary>Malformed JSON throws, as Unity's does.</summary>
+        public static T FromJson<T>(string json) { return JToken.Parse(json).ToObject<T>(JsonSerializer.Create(settings)); }
 
         public static string ToJson(object obj) { return JsonConvert.SerializeObject(obj, settings); }
     }

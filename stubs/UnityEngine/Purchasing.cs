@@ -79,7 +79,8 @@ namespace UnityEngine.Purchasing
                     if (product == null || !StandInPaid) listener.OnPurchaseFailed(product, product == null ? PurchaseFailureReason.ProductUnavailable : PurchaseFailureReason.PaymentDeclined);
                     else
                     {
-                        product.receipt = "{\"Store\":\"StandIn\",\"TransactionID\":\"" + Time.frameCount + "\",\"Payload\":\"\"}";
+                        string payload = "{\\\"json\\\":\\\"" + productId + "\\\",\\\"signature\\\":\\\"stand-in\\\"}";
+                        product.receipt = "{\"Store\":\"StandIn\",\"TransactionID\":\"" + Time.frameCount + "\",\"Payload\":\"" + payload + "\"}";
                         listener.ProcessPurchase(new PurchaseEventArgs { purchasedProduct = product });
                     }
                 });

@@ -68,7 +68,8 @@ namespace GA.Modules.Store
 
         /// <summary>
         /// Buys a store item on the server, with the billing receipt when there is one; calls back
-        /// "SUCCESS" on a good reply and "FAILED" otherwise.
+        /// "SUCCESS" on a good reply and "FAILED" otherwise. A good reply is reported to analytics
+        /// as a cash purchase when paid through billing, else as a purchase with game currency.
         /// </summary>
         public static void PurchaseItem(string itemId, string storeType, string receipt, Action<string> callback)
         {
@@ -79,6 +80,16 @@ namespace GA.Modules.Store
             }
             request.Send(response =>
             {
+                StoreItemModel item = GetStoreItemById(itemId);
+                if (!response.HasErrors && item != null && receipt != null)
+                {
+                    Notification.Post("STORE_PURCHASE_GEMS", item);
+                    UnityAnalyticsManager.Get.UnityIAPVerifiedEvent(item, receipt);
+                }
+                else if (!response.HasErrors && item != null)
+                {
+                    Notification.Post("STORE_PURCHASE_ITEM", item, "Used", storeType);
+                }
                 if (callback != null)
                 {
                     callback(response.HasErrors ? "FAILED" : "SUCCESS");
