@@ -8,12 +8,12 @@ using GA.Modules.SideNotification;
 using GameSparks.Api.Messages;
 using GameSparks.Core;
 using Prirofen.Core;
+using Prirofen.Framework;
 using Prirofen.Gamesparks.Modules.Bulletin;
 using Prirofen.Gamesparks.Modules.League;
 using Prirofen.Social.Platform;
-using UnityEngine.SceneManagement;
-using Prirofen.Framework;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 /// <summary>
@@ -36,8 +36,7 @@ public static class Program
         EngineHost.Run(1f);
         Push("event_bulletin_update", "bulletin");
         Push("social_friend_status", "friends");
-        GameServer.Push(new ScriptMessage(GSData.FromJson("{\"extCode\":\"NOTIFICATION_MESSAGE\",\"data\":{\"prefab\":\"side\","
-            + "\"icon\":\"division_2\",\"title\":\"Welcome back\",\"body\":\"Your league is running\",\"highPriority\":\"HIGH\",\"lifeTime\":3}}")));
+        Push("NOTIFICATION_MESSAGE", "notice");
         EngineHost.Run(0.5f);
         SceneManager.LoadScene("MainMenu");
         EngineHost.Run(2f);

@@ -7,9 +7,10 @@ public static class LanguageTools
 {
     /// <summary>
     /// The term's text, or the text itself when it is no term (bulletin text may be plain text).
-    /// The flags are I2's right-to-left options, which the English terms never need.
+    /// The flags are I2's translation options (right-to-left fixing, parameters), which the English
+    /// terms never need.
     /// </summary>
-    public static string Translate(string text, bool fixForRTL = true, bool ignoreRTLNumbers = false, bool fixNumbers = false)
+    public static string Translate(string text, bool fixForRTL = true, bool ignoreRTLNumbers = false, bool applyParameters = false)
     {
         return ScriptLocalization.Get(text) ?? text;
     }

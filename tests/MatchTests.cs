@@ -24,7 +24,7 @@ public class MatchTests : EngineTest
 
     static void Join(int players)
     {
-        for (int i = 0; i < players; i++) PhotonNetwork.Instance.PlayerJoined(new GAPlayer { id = "p" + PhotonNetwork.Instance.LocalRoom.PlayerCount });
+        for (int i = 0; i < players; i++) PhotonNetwork.Instance.PlayerJoined(new GAPlayer());
     }
 
     [Fact]

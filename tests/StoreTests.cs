@@ -153,9 +153,11 @@ public class StoreTests : EngineTest
         Assert.Equal("overflow_chest_gold", OverflowChestManager.ItemId);
 
         Reply("store_purchase_item", "{}");
+        var bought = Listen("STORE_PURCHASE_ITEM");
         button.OnClickedGemButton();
         EngineHost.Step();
         Assert.False(popup.GetComponent<UIElement>().isVisible);
+        Assert.Equal("overflow_chest_gold", bought.Single().Get<StoreItemModel>(0).id);
         Assert.Equal("", OverflowChestManager.ItemId);
     }
 
@@ -186,6 +188,7 @@ public class StoreTests : EngineTest
         popup.OnClickedBuyGems();
         EngineHost.Run(0.5f);
         Assert.Contains("StandIn", Sent("store_purchase_item").GetString("receipt"));
+        Assert.Equal("ga_cashbundle_01", UnityEngine.Analytics.Analytics.Transactions.Single().productId);
         Assert.False(popup.GetComponent<UIElement>().isVisible);
     }
 

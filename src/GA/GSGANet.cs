@@ -88,6 +88,7 @@ namespace GA
 
         private static void PostScriptMessage(ScriptMessage message)
         {
+            if (message.ExtCode == null) return;
             Notification.Post(message.ExtCode, message.Data != null ? message.Data.JSON : null);
         }
     }

@@ -32,6 +32,5 @@ namespace GA
     /// </summary>
     public class GAPlayer
     {
-        public string id;
     }
 }

@@ -17,7 +17,6 @@ namespace Facebook.Unity
     public interface IResult
     {
         string RawResult { get; }
-        string Error { get; }
         bool Cancelled { get; }
     }
 
@@ -38,7 +37,6 @@ namespace Facebook.Unity
     class Result : ILoginResult, IGraphResult, IAppRequestResult, IShareResult
     {
         public string RawResult { get; set; }
-        public string Error { get; set; }
         public bool Cancelled { get; set; }
         public IDictionary<string, object> ResultDictionary { get; set; }
         public IEnumerable<string> To { get; set; }
@@ -79,7 +77,7 @@ namespace Facebook.Unity
         public static void LogInWithReadPermissions(IEnumerable<string> permissions, FacebookDelegate<ILoginResult> callback)
         {
             if (StandInAccountToken != null) AccessToken.CurrentAccessToken = new AccessToken { TokenString = StandInAccountToken };
-            callback(new Result { Error = IsLoggedIn ? null : "login failed", Cancelled = !IsLoggedIn });
+            callback(new Result { Cancelled = !IsLoggedIn });
         }
 
         public static void LogOut() { AccessToken.CurrentAccessToken = null; }
@@ -87,7 +85,7 @@ namespace Facebook.Unity
         public static void API(string query, HttpMethod method, FacebookDelegate<IGraphResult> callback, IDictionary<string, string> formData = null)
         {
             string raw = StandInGraph != null ? StandInGraph(query) : null;
-            callback(new Result { RawResult = raw, Error = raw == null ? "no answer" : null });
+            callback(new Result { RawResult = raw });
         }
 
         public static void AppRequest(string message, IEnumerable<string> to, IEnumerable<object> filters, IEnumerable<string> excludeIds,

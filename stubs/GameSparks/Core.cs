@@ -120,13 +120,11 @@ namespace GameSparks.Core
 
         protected abstract GSTypedResponse BuildResponse(GSObject response);
 
+        /// <summary>A durable request would be resent after a dropped connection; the stand-in never drops one.</summary>
         public TRequest SetDurable(bool durable)
         {
-            Durable = durable;
             return (TRequest)this;
         }
-
-        public bool Durable { get; private set; }
 
         /// <summary>The server answers through the callback on the next frame.</summary>
         public void Send(Action<TResponse> callback)
@@ -145,8 +143,6 @@ namespace GameSparks.Core
         public GSTypedResponse(GSData response) { this.response = response ?? new GSData(); }
 
         public bool HasErrors { get { return response.ContainsKey("error"); } }
-
-        public GSData Errors { get { return response.GetGSData("error"); } }
 
         public GSData ScriptData { get { return response.GetGSData("scriptData"); } }
 

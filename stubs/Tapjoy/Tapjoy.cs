@@ -23,9 +23,7 @@ namespace TapjoyUnity
 
         bool contentReady;
 
-        public string Name { get; private set; }
-
-        public static TJPlacement CreatePlacement(string placementName) { return new TJPlacement { Name = placementName }; }
+        public static TJPlacement CreatePlacement(string placementName) { return new TJPlacement(); }
 
         /// <summary>Content arrives at once when connected; the request fails otherwise.</summary>
         public void RequestContent()

@@ -70,8 +70,6 @@ namespace UnityEngine
             }
         }
 
-        public string text { get { return System.Text.Encoding.UTF8.GetString(bytes); } }
-
         public void LoadImageIntoTexture(Texture2D texture) { texture.data = bytes; }
 
         public void Dispose() { }

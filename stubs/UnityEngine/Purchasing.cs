@@ -6,7 +6,7 @@ namespace UnityEngine.Purchasing
 {
     public enum ProductType { Consumable }
 
-    public enum PurchaseFailureReason { PaymentDeclined, ProductUnavailable }
+    public enum PurchaseFailureReason { PaymentDeclined }
 
     public enum PurchaseProcessingResult { Complete, Pending }
 
@@ -76,7 +76,7 @@ namespace UnityEngine.Purchasing
                 Product product = products.WithID(productId);
                 EngineHost.Schedule(() =>
                 {
-                    if (product == null || !StandInPaid) listener.OnPurchaseFailed(product, product == null ? PurchaseFailureReason.ProductUnavailable : PurchaseFailureReason.PaymentDeclined);
+                    if (!StandInPaid) listener.OnPurchaseFailed(product, PurchaseFailureReason.PaymentDeclined);
                     else
                     {
                         string payload = "{\\\"json\\\":\\\"" + productId + "\\\",\\\"signature\\\":\\\"stand-in\\\"}";

@@ -4,8 +4,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine.Analytics
 {
-    public enum AnalyticsResult { Ok }
-
     public static class Analytics
     {
         public class Event
@@ -23,16 +21,14 @@ namespace UnityEngine.Analytics
         public static readonly List<Event> CustomEvents = new List<Event>();
         public static readonly List<TransactionRecord> Transactions = new List<TransactionRecord>();
 
-        public static AnalyticsResult CustomEvent(string customEventName, IDictionary<string, object> eventData)
+        public static void CustomEvent(string customEventName, IDictionary<string, object> eventData)
         {
             CustomEvents.Add(new Event { name = customEventName, values = eventData });
-            return AnalyticsResult.Ok;
         }
 
-        public static AnalyticsResult Transaction(string productId, decimal amount, string currency, string receiptPurchaseData, string signature)
+        public static void Transaction(string productId, decimal amount, string currency, string receiptPurchaseData, string signature)
         {
             Transactions.Add(new TransactionRecord { productId = productId, amount = amount, currency = currency, receipt = receiptPurchaseData, signature = signature });
-            return AnalyticsResult.Ok;
         }
 
         internal static void Reset()

@@ -18,8 +18,6 @@ namespace UnityEngine
 
         public int childCount { get { return Children.Count; } }
 
-        public Transform GetChild(int index) { return Children[index]; }
-
         public IEnumerator GetEnumerator() { return Children.ToArray().GetEnumerator(); }
 
         public Vector3 localPosition { get { return localPos; } set { localPos = value; } }

@@ -1,7 +1,5 @@
 // Stand-in for UnityEngine.UI: plain components with the fields the game reads and writes.
 // Nothing is drawn.
-using UnityEngine.Events;
-
 namespace UnityEngine.UI
 {
     public class Graphic : Behaviour
@@ -24,10 +22,7 @@ namespace UnityEngine.UI
         public bool interactable = true;
     }
 
-    public class Button : Selectable
-    {
-        public UnityEvent onClick = new UnityEvent();
-    }
+    public class Button : Selectable { }
 
     public class Toggle : Selectable
     {

@@ -28,8 +28,16 @@ namespace GA.Modules.Store
             return controller != null ? controller.products.WithID(id) : null;
         }
 
+        /// <summary>
+        /// An item that billing does not sell fails at once.
+        /// </summary>
         public void Purchase(StoreItemModel item, string storeType, Action<string> callback)
         {
+            if (GetProduct(item.id) == null)
+            {
+                if (callback != null) callback("FAILED");
+                return;
+            }
             pending[item.id] = product =>
             {
                 if (product == null)
@@ -56,10 +64,7 @@ namespace GA.Modules.Store
         public void OnPurchaseFailed(Product product, PurchaseFailureReason reason)
         {
             Debug.LogWarning("IAPPurchaser: purchase failed " + reason);
-            if (product != null)
-            {
-                Finish(product.definition.id, null);
-            }
+            Finish(product.definition.id, null);
         }
 
         private void Finish(string id, Product product)
