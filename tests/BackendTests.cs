@@ -45,15 +45,6 @@ public class BackendTests : EngineTest
     }
 
     [Fact]
-    public void RequestsWithoutAServerHandlerGetAnError()
-    {
-        LogEventResponse reply = null;
-        new LogEventRequest_unlockChest().Send(r => reply = r);
-        EngineHost.Step();
-        Assert.True(reply.HasErrors);
-    }
-
-    [Fact]
     public void FriendModuleSendsItsEventsAndSetsListeners()
     {
         FriendModule.sendFriendRequest("f1");

@@ -35,7 +35,7 @@ namespace UnityEngine
 
     public sealed class WaitForEndOfFrame : YieldInstruction { }
 
-    public class WWW : IDisposable
+    public class WWW
     {
         static readonly HttpClient client = new HttpClient();
         readonly Task<HttpResponseMessage> request;
@@ -43,11 +43,8 @@ namespace UnityEngine
 
         public WWW(string url)
         {
-            this.url = url;
             request = client.GetAsync(url);
         }
-
-        public string url { get; private set; }
 
         public bool isDone { get { return request.IsCompleted; } }
 
@@ -71,8 +68,6 @@ namespace UnityEngine
         }
 
         public void LoadImageIntoTexture(Texture2D texture) { texture.data = bytes; }
-
-        public void Dispose() { }
     }
 
     public class WWWForm
