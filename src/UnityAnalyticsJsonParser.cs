@@ -157,9 +157,6 @@ public class UnityAnalyticsJsonParser : MonoSingleton<UnityAnalyticsJsonParser> 
         ua_obj1.deaths = matchEndPlayerStats.death;
         ua_obj1.position = matchEndPhotonObj.position_acquired;
        
-        // match_end4 is sent at this point, before match_id is copied into ua_obj4, so its
-        // match_id is whatever ua_obj4 held already, which after a reset is the class default.
-        sendForMacthEnd4(matchEndPhotonObj.mount_level);
     	int mount_instance_usesCount = Data ["mount_instance_use"].Count;
 
         ua_obj1.match_id = matchEndPhotonObj.match_id;
@@ -168,6 +165,7 @@ public class UnityAnalyticsJsonParser : MonoSingleton<UnityAnalyticsJsonParser> 
         ua_obj4.match_id = matchEndPhotonObj.match_id;
         ua_obj5.match_id = matchEndPhotonObj.match_id;
         ua_obj6.match_id = matchEndPhotonObj.match_id;
+        sendForMacthEnd4(matchEndPhotonObj.mount_level);
 
         Debug.Log("match_id: " + ua_obj4.match_id);
     	Debug.Log("num of mounts: " + mount_instance_usesCount);

@@ -204,7 +204,7 @@ public class AnalyticsTests : EngineTest
             new[] { "kills", "deaths", "positiom", "max_kills", "max_kills_mount", "max_deaths", "max_deaths_mount", "time_for_battle", "match_id", "match_type" }.Select(k => Unity("match_end1")[k]));
         Assert.Equal(new object[] { "6:2", "2:0", null }, new[] { "mount_item_6", "mount_item_2", "mount_item_1" }.Select(k => Unity("match_end2")[k]));
         Assert.Equal(new object[] { 2, 1 }, new[] { "mount_item_6_freq", "mount_item_2_freq" }.Select(k => Unity("match_end3")[k]));
-        Assert.Equal(new object[] { 7, 5, 0, null }, new[] { "mount_level_1", "mount_level_2", "mount_level_3", "match_id" }.Select(k => Unity("match_end4")[k]));
+        Assert.Equal(new object[] { 7, 5, 0, "m1" }, new[] { "mount_level_1", "mount_level_2", "mount_level_3", "match_id" }.Select(k => Unity("match_end4")[k]));
         Assert.Equal(new object[] { 3, 0, "m1" }, new[] { "item_use_mount6", "item_use_mount2", "match_id" }.Select(k => Unity("match_end5")[k]));
         Assert.Equal(new object[] { 6, 2, 0 }, new[] { "mount1_used", "mount2_used", "mount3_used" }.Select(k => Unity("match_end6")[k]));
 

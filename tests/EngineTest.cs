@@ -34,7 +34,7 @@ public abstract class EngineTest : IDisposable
     }
 
     /// <summary>
-    /// Empties the game's static lists, dictionaries and callbacks, which outlive the scene.
+    /// Empties the game's static lists, dictionaries, callbacks and loaded models, which outlive the scene.
     /// </summary>
     static void ClearStatics()
     {
@@ -46,7 +46,7 @@ public abstract class EngineTest : IDisposable
                 object value = field.GetValue(null);
                 if (value is IList list && !list.IsFixedSize) list.Clear();
                 else if (value is IDictionary dictionary) dictionary.Clear();
-                else if (value is Delegate && !field.IsInitOnly) field.SetValue(null, null);
+                else if ((value is Delegate || field.FieldType.Assembly == type.Assembly && field.FieldType.IsClass) && !field.IsInitOnly) field.SetValue(null, null);
             }
         }
     }

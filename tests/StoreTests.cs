@@ -33,11 +33,12 @@ public class StoreTests : EngineTest
         Item("overflow_chest_silver", "overflow", "Gems", 30), Item("overflow_chest_gold", "overflow", "Gems", 60),
     };
 
-    static StoreMenu Menu()
+    static StoreMenu Menu(bool updateOnStart = false)
     {
         var go = new GameObject("store");
         go.SetActive(false);
         var menu = go.AddComponent<StoreMenu>();
+        menu.updateOnStart = updateOnStart;
         menu.stores = new[] { "gold", "gem", "chest", "potion" }.Select((category, i) =>
         {
             var store = Part<StoreManager>(go, category);
@@ -59,9 +60,13 @@ public class StoreTests : EngineTest
     [Fact]
     public void StoreMenuBuildsShelvesForEveryStore()
     {
+        var early = Menu(updateOnStart: true);
+        EngineHost.Run(1.2f);
+        Assert.NotNull(Sent("store_retrieve_listing"));
         var menu = Menu();
         Assert.NotNull(Sent("retrieve_chest_tierinfo"));
         Listing(Shop);
+        Assert.Equal(10, early.shelfContainer.childCount);
         Assert.Equal(5, menu.shelfContainer.GetComponentsInChildren<RectTransform>().Count(t => t.name == "spacer(Clone)"));
         Assert.Equal(5, menu.shelfContainer.GetComponentsInChildren<RectTransform>().Count(t => t.name == "shelf(Clone)"));
         Assert.Equal(5 * 140 + 5 * 540, menu.scroll.content.sizeDelta.y);
@@ -73,9 +78,15 @@ public class StoreTests : EngineTest
         menu.SetScrollPositionToCategory("gold");
         Assert.Equal(0, menu.scroll.content.anchoredPosition.y);
 
+        var late = Menu(updateOnStart: true);
+        EngineHost.Run(1.2f);
+        Assert.Equal(10, late.shelfContainer.childCount);
+        Listing(Shop);
+        Assert.Equal(20, late.shelfContainer.childCount);
+
         int before = menu.shelfContainer.childCount;
         Listing(Shop.Take(7).ToArray());
-        Assert.Equal(3, GameServer.Received.Count(r => r.GetString("eventKey") == "store_retrieve_listing"));
+        Assert.Equal(7, GameServer.Received.Count(r => r.GetString("eventKey") == "store_retrieve_listing"));
         Assert.Equal(before, menu.shelfContainer.childCount);
     }
 

@@ -43,6 +43,8 @@ namespace GA
         {
             base.Start();
             MetaCloud.UpdateChestTier();
+            if (updateOnStart)
+                StartCoroutine(DelayStart());
         }
 
         private IEnumerator DelayStart()
@@ -50,8 +52,6 @@ namespace GA
             yield return new WaitForSeconds(1);
             StoreGroupModel storeGroup = StoreModule.GetStoreData();
             PopulateStores(storeGroup);
-
-            StoreModule.updateCallback += StoreUpdate;
         }
 
         protected override void OnEnable()

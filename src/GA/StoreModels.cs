@@ -34,7 +34,7 @@ namespace GA
 
         public int Init(StoreGroupModel store)
         {
-            ItemCount = store.items.FindAll(item => item.category == category).Count;
+            ItemCount = store != null ? store.items.FindAll(item => item.category == category).Count : 0;
             return ItemCount;
         }
     }
