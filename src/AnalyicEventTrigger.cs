@@ -707,7 +707,7 @@ public class AnalyicEventTrigger : MonoBase
 		piggyBacked.searchTime = PlayerPrefs.GetFloat("match_search_found");
 		submission.searchTime = PlayerPrefs.GetFloat("match_search_found");
 		basic.match_search_time = PlayerPrefs.GetFloat("match_search_found");
-		// The ping figures accumulate across the component's lifetime and are never reset here.
+		// The ping figures cover this match only: they are reset once the ping event is sent.
 		// Low stays at its initial 1000 and high stays at 0 if no positive sample arrived.
 		submission.ping_avg = avgPing;
 		submission.ping_low = lowPing;
@@ -724,6 +724,9 @@ public class AnalyicEventTrigger : MonoBase
 		ping.ping_low = lowPing;
 		ping.ping_high = highPing;
 		GameManager.Get.analyticManager.SendAnalyticMessage(EVENT_MATCH_END_PING, ping);
+		avgPing = 0;
+		highPing = 0;
+		lowPing = 1000;
 	}
 	
 	void MatchBeginEvent(EventInfo info)
@@ -788,7 +791,7 @@ public class AnalyicEventTrigger : MonoBase
 		analytic.max_prestige = GA.Modules.Prestige.PrestigeWalletModule.GetPrestigeItem("free_for_all").highestValue;
 		analytic.prestige = GA.Modules.Prestige.PrestigeWalletModule.GetPrestigeItem("free_for_all").prestige;
 		
-		GameManager.Get.analyticManager.SendAnalyticMessage( EVENT_SCREEN_FIRST, analytic );
+		GameManager.Get.analyticManager.SendAnalyticMessage( EVENT_SESSION_START, analytic );
 	}
 
 }

@@ -203,8 +203,8 @@ public class UnityAnalyticsJsonParser : MonoSingleton<UnityAnalyticsJsonParser> 
     			killStreak[mountInstance.mount_index_id-1] = killsInLife;
 
     		}
-    		//to get the max deaths
-    		if (String.Compare((string)end_time, "0") == 0) {
+    		//to get the max deaths: a life with an end time ended in a death
+    		if (String.Compare((string)end_time, "0") != 0) {
     			mountDeaths[mountInstance.mount_index_id-1]++;
     		}
 

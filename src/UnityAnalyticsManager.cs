@@ -172,7 +172,7 @@ public class UnityAnalyticsManager : MonoSingleton<UnityAnalyticsManager>
             { "deaths" , data.deaths},
             { "max_deaths", data.max_deaths},
             { "max_deaths_mount", data.max_deaths_mount},
-            { "positiom" , data.position},
+            { "position" , data.position},
 			{ "time_for_battle", data.time_for_battle},
             { "match_id", data.match_id},
             { "match_type", data.match_type}

@@ -13,7 +13,7 @@ public class AnalyticsTests : EngineTest
     const string Match = "{\"match_id\":\"m1\",\"prestige\":140,\"position_acquired\":2,\"total_cheer_points\":300.5,\"mount_level\":\"7,5,0\","
         + "\"player_stats\":{\"kills\":3,\"buffs_captured\":1,\"death\":2},\"mount_instance_use\":["
         + "{\"mount_index_id\":6,\"end_time\":100,\"equipped_potion\":2,\"equipped_potion_use_count\":1,\"kill_list\":[{\"mount_level\":7,\"opp_mount_index_id\":1},{\"mount_level\":7,\"opp_mount_index_id\":2}]},"
-        + "{\"mount_index_id\":2,\"end_time\":0,\"equipped_potion\":0,\"equipped_potion_use_count\":0,\"kill_list\":[]},"
+        + "{\"mount_index_id\":2,\"end_time\":140,\"equipped_potion\":0,\"equipped_potion_use_count\":0,\"kill_list\":[]},"
         + "{\"mount_index_id\":6,\"end_time\":0,\"equipped_potion\":3,\"equipped_potion_use_count\":2,\"kill_list\":[{\"mount_level\":5,\"opp_mount_index_id\":4}]}],"
         + "\"mount_stats\":[{\"kills\":3,\"mount_id\":6},{\"kills\":0,\"mount_id\":2}],"
         + "\"total_kill_list\":[{\"mount_level\":7,\"opp_mount_index_id\":1},{\"mount_level\":7,\"opp_mount_index_id\":2},{\"mount_level\":5,\"opp_mount_index_id\":4}]}";
@@ -47,7 +47,7 @@ public class AnalyticsTests : EngineTest
     {
         Scene();
         Notification.Post("CONNECT_LOGINSUCCESS");
-        var session = Backend("screen_first");
+        var session = Backend("session_start");
         Assert.Equal("me", session.GetString("playerId"));
         Assert.Equal("3,5", session.GetString("mount_id"));
         Assert.Equal(new long?[] { 2, 500, 40, 150, 120 }, new[] { "number_of_mounts", "gold_balance", "gem_balance", "max_prestige", "prestige" }.Select(session.GetLong));
@@ -166,6 +166,9 @@ public class AnalyticsTests : EngineTest
         Assert.Equal("kills:3,death:2", Backend("match_end_fight").GetString("player_stats"));
         Assert.Equal(2, Backend("match_end_misc").GetLong("number_of_mounts"));
         Assert.Equal(6, Analytics.CustomEvents.Count(e => e.name.StartsWith("match_end")));
+        Notification.Post("MATCH_PING", 200f);
+        Notification.Post("MATCH_END", Match.Replace("m1", "m2"));
+        Assert.Equal(new object[] { "m2", 0.0, 200.0, 200.0 }, new[] { "match_id", "ping_avg", "ping_low", "ping_high" }.Select(k => Backend("match_end_ping").BaseData[k]));
     }
 
     [Fact]
@@ -201,7 +204,7 @@ public class AnalyticsTests : EngineTest
 
         Assert.Equal(new[] { "match_end4", "match_end2", "match_end5", "match_end3", "match_end1", "match_end6" }, Analytics.CustomEvents.Select(e => e.name));
         Assert.Equal(new object[] { 3, 2, 2, 2, "6:2", 1, "2:0", 3, "m1", "friend" },
-            new[] { "kills", "deaths", "positiom", "max_kills", "max_kills_mount", "max_deaths", "max_deaths_mount", "time_for_battle", "match_id", "match_type" }.Select(k => Unity("match_end1")[k]));
+            new[] { "kills", "deaths", "position", "max_kills", "max_kills_mount", "max_deaths", "max_deaths_mount", "time_for_battle", "match_id", "match_type" }.Select(k => Unity("match_end1")[k]));
         Assert.Equal(new object[] { "6:2", "2:0", null }, new[] { "mount_item_6", "mount_item_2", "mount_item_1" }.Select(k => Unity("match_end2")[k]));
         Assert.Equal(new object[] { 2, 1 }, new[] { "mount_item_6_freq", "mount_item_2_freq" }.Select(k => Unity("match_end3")[k]));
         Assert.Equal(new object[] { 7, 5, 0, "m1" }, new[] { "mount_level_1", "mount_level_2", "mount_level_3", "match_id" }.Select(k => Unity("match_end4")[k]));
