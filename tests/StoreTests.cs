@@ -82,7 +82,8 @@ public class StoreTests : EngineTest
         EngineHost.Run(1.2f);
         Assert.Equal(10, late.shelfContainer.childCount);
         Listing(Shop);
-        Assert.Equal(20, late.shelfContainer.childCount);
+        Assert.Equal(10, late.shelfContainer.childCount);
+        Assert.All(late.shelfContainer.Cast<Transform>(), child => Assert.True(child.gameObject.activeSelf));
 
         int before = menu.shelfContainer.childCount;
         Listing(Shop.Take(7).ToArray());
@@ -161,6 +162,7 @@ public class StoreTests : EngineTest
         Assert.Equal("overflow_chest", Sent("store_purchase_item").GetString("store_type"));
         EngineHost.Step();
         Assert.True(popup.GetComponent<UIElement>().isVisible);
+        Assert.True(button.GetComponent<Button>().interactable);
         Assert.Equal("overflow_chest_gold", OverflowChestManager.ItemId);
 
         Reply("store_purchase_item", "{}");
@@ -170,6 +172,11 @@ public class StoreTests : EngineTest
         Assert.False(popup.GetComponent<UIElement>().isVisible);
         Assert.Equal("overflow_chest_gold", bought.Single().Get<StoreItemModel>(0).id);
         Assert.Equal("", OverflowChestManager.ItemId);
+
+        DoozyHelper.Get.ShowModalWindow("PopupChestSlotsFull", "ChestWood");
+        EngineHost.Step();
+        EngineHost.Step();
+        Assert.Empty(EngineHost.Exceptions);
     }
 
     [Fact]

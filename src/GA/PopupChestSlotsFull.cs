@@ -63,10 +63,11 @@ namespace GA
             itemID = GetStoreItemId(obj as string);// "overflow_chest_gold", "overflow_chest_silver"
             item = GA.Modules.Store.StoreModule.GetStoreItemById(itemID);
 
-            // Only logged; the lines below still read item.
+            // An unknown chest is logged and leaves the popup as it is.
             if (item == null)
             {
                 Debug.LogError("Error: Overflow chest name");
+                return;
             }
 
             CurrencyType currencyType = (CurrencyType)System.Enum.Parse(typeof(CurrencyType), item.currency_type);
@@ -127,10 +128,12 @@ namespace GA
         }
 
         /// <summary>
-        /// Only "SUCCESS" closes the popup; other statuses keep it open.
+        /// Only "SUCCESS" closes the popup; other statuses keep it open. Either way the button is
+        /// enabled again.
         /// </summary>
         void OverFlowChestPurchaseCallback(string status)
         {
+            openWithGems.SetEnable(true);
             if (status.CompareTo("SUCCESS") == 0)
             {
                 Close();

@@ -32,6 +32,7 @@ namespace GA
         public int startContentScrollOffset = 70;
         
         private List<Vector2> categoryPosList;
+        private List<RectTransform> spawnedShelves = new List<RectTransform>();
 
         protected override void Awake()
         {
@@ -145,6 +146,10 @@ namespace GA
             }
             else
             {
+                // The shelves of an earlier update are replaced.
+                foreach (RectTransform old in spawnedShelves)
+                    UnityEngine.Object.Destroy(old.gameObject);
+                spawnedShelves.Clear();
                 // Walks the stores in reverse, adding one spacer before each store's shelves and a
                 // final trailing spacer.
                 for (int i = stores.Length - 1; i >= 0; i--)
@@ -164,8 +169,8 @@ namespace GA
                 this.SpawnSpacer();
                 totalHeight += spacerHeightForCalcTotal;
 
-                // The prefabs are scene objects and are cloned while active; they are hidden only
-                // afterwards so the clones stay visible.
+                // The prefabs are scene objects; they are hidden once cloned, and each clone is
+                // shown, so a later update's clones are visible too.
                 shelfPrefab.gameObject.SetActive(false);
                 shelfSpacerPrefab.gameObject.SetActive(false);
 
@@ -186,6 +191,8 @@ namespace GA
             RectTransform component = UnityEngine.Object.Instantiate<RectTransform>(this.shelfSpacerPrefab);
             component.SetParent(this.shelfContainer);
             component.localScale = Vector3.one;
+            component.gameObject.SetActive(true);
+            spawnedShelves.Add(component);
         }
 
         private void SpawnShelf()
@@ -193,6 +200,8 @@ namespace GA
             RectTransform component = UnityEngine.Object.Instantiate<RectTransform>(this.shelfPrefab);
             component.SetParent(this.shelfContainer);
             component.localScale = Vector3.one;
+            component.gameObject.SetActive(true);
+            spawnedShelves.Add(component);
         }
     }
 
