@@ -80,6 +80,8 @@ public class MatchTests : EngineTest
         Assert.Equal("Main", SceneManager.GetActiveScene().name);
 
         PhotonMatchmaking.Instance.PrepareToPlay();
+        EngineHost.Step();
+        Assert.True(element.isVisible);
         PhotonMatchmaking.Instance.CancelMatch();
         EngineHost.Step();
         Assert.False(element.isVisible);

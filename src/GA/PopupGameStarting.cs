@@ -151,21 +151,28 @@ namespace GA
         }
 
         /// <summary>
-        /// Unsubscribes from every network event so a hidden popup cannot react to later matches.
+        /// Stops the countdown; the popup keeps listening, so a later match opens it again.
         /// </summary>
         void Close()
         {
             opended = false;
-            PhotonNetwork.Instance.OnJoin -= OnJoinedPlayer;
-            PhotonNetwork.Instance.OnLeave -= OnLeavedPlayer;
-            PhotonMatchmaking.Instance.OnPrepareToPlay -= OnPrepareToPlay;
-            PhotonMatchmaking.Instance.OnMatchCancelled -= OnMatchCancelled;
             StopCountDownCoroutine();
         }
 
         void OnDisable()
         {
             Close();
+        }
+
+        /// <summary>
+        /// Unsubscribes from every network event once the popup is gone.
+        /// </summary>
+        void OnDestroy()
+        {
+            PhotonNetwork.Instance.OnJoin -= OnJoinedPlayer;
+            PhotonNetwork.Instance.OnLeave -= OnLeavedPlayer;
+            PhotonMatchmaking.Instance.OnPrepareToPlay -= OnPrepareToPlay;
+            PhotonMatchmaking.Instance.OnMatchCancelled -= OnMatchCancelled;
         }
     }
 }

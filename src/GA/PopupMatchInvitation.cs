@@ -52,13 +52,14 @@ namespace GA
         }
 
         /// <summary>
-        /// Every call schedules a new 30 second auto reply.
+        /// Every call restarts the 30 second auto reply.
         /// </summary>
         public void SetRequestData(MatchInvitationRequestPacket req)
         {
             requestData = req;
             buildText(req);
 
+            CancelInvoke("RejectRequest");
             Invoke("RejectRequest", 30);
         }
 

@@ -49,8 +49,8 @@ namespace GA.Modules.SideNotification
 
         void OnNotification(EventInfo info){
             string message = info.Get<string>(0);
-            // A message counts as high priority when the raw JSON text contains "HIGH" anywhere.
-            bool isHigh = message.IndexOf("HIGH",0) >= 0;
+            // A message counts as high priority when its highPriority field is "HIGH".
+            bool isHigh = JsonMapper.ToObject<NotificatioMessage>(message).highPriority == PriorityLevel.HIGH;
             if (isHigh)
             {
                 // High priority messages show immediately in a high priority scene; otherwise they
@@ -168,7 +168,7 @@ namespace GA.Modules.SideNotification
         public string bodyColour;
         public bool que;
         /// <summary>
-        /// Priority is read from the raw JSON text, not this field.
+        /// "HIGH" or "LOW", as in PriorityLevel.
         /// </summary>
         public string highPriority;
         public float lifeTime;

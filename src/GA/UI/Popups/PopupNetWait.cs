@@ -54,8 +54,9 @@ namespace GA.UI.Popups
         /// <summary>
         /// Hiding destroys the parent too, so each wait builds a new overlay.
         /// </summary>
-        private void OnDisable()
+        protected override void OnDisable()
         {
+            base.OnDisable();
             Destroy(gameObject.transform.parent.gameObject);
         }
 
