@@ -121,12 +121,16 @@ public class SocialTests : EngineTest
         Assert.False(loggedIn);
         Assert.False(facebook.IsConnected());
 
-        GameServer.Handle("FacebookConnectRequest", request => Json("{'userId':'u-fb','displayName':'Ann'}"));
         FB.StandInAccountToken = "token-1";
+        var answers = new List<bool>();
+        facebook.Login(answers.Add);
+        EngineHost.Step();
+        Assert.Equal(new[] { false }, answers);
+        GameServer.Handle("FacebookConnectRequest", request => Json("{'userId':'u-fb','displayName':'Ann'}"));
         facebook.Login(ok => loggedIn = ok);
+        EngineHost.Step();
         Assert.True(loggedIn);
         Assert.NotNull(Sent("social_confirmlogin"));
-        EngineHost.Step();
         Assert.Equal("token-1", GameServer.Received.Find(r => r.GetString("accessToken") != null).GetString("accessToken"));
         Assert.Equal("u-fb", GSAccount.GetUserID());
         Assert.Equal("fbaccount", PlayerPrefs.GetString("gs_account_type"));
@@ -234,7 +238,11 @@ public class SocialTests : EngineTest
 
         PostFriends(Friend("new", 10, true));
         Assert.Equal("2/3", panel.friendsOnlineCount.text);
+        PostFriends(Friend("low", 50, true));
+        Assert.Equal("3/3", panel.friendsOnlineCount.text);
         Notification.Post("SOCIAL_REMOVE_FRIEND", "high");
+        Notification.Post("SOCIAL_REMOVE_FRIEND", "high");
+        Assert.Equal("2/2", panel.friendsOnlineCount.text);
         Notification.Post("SOCIAL_REMOVE_FRIEND", "new");
         GameServer.Push(new ScriptMessage(Json("{'extCode':'FRIEND_REMOVED_ME','data':{'playerId':'low'}}")));
         EngineHost.Step();

@@ -329,13 +329,15 @@ namespace GA.Social{
 
 		private bool RemoveFriendBoxFromList(string playerId)
 		{
-			// The indexer throws KeyNotFoundException when the id has no box, for example when a
-			// removal arrives twice.
-			SocialFriendBox friendBox = friendBoxes[playerId];
+			// An id with no box, for example when a removal arrives twice, removes nothing.
+			SocialFriendBox friendBox;
+			if (!friendBoxes.TryGetValue(playerId, out friendBox))
+				return false;
 
 			friendBoxes.Remove(playerId);
 
 			Destroy(friendBox.gameObject);
+			ActiveFriendCountUpdate ();
 
 			return true;
 		}
@@ -417,7 +419,6 @@ namespace GA.Social{
 				if (!friendBoxes [friendInfo.playerId].onlineStatus && friendInfo.online) {
 					onlineCount++;
 				}
-				ActiveFriendCountUpdate ();
 				friendBox = friendBoxes [friendInfo.playerId];
 			} else {
 				friendBox = AddFriendBoxToList (friendInfo);	                
@@ -426,9 +427,9 @@ namespace GA.Social{
 
 			}
 
-			// Applied after the count update, so the box's previous onlineStatus could be compared
-			// with the new value first.
+			// Applied before the recount, so the count shows the new status.
 			friendBox.SetOnline (friendInfo.online);
+			ActiveFriendCountUpdate ();
 			StatusIconUpdate ();
 		}
 		#endregion

@@ -93,6 +93,7 @@ namespace Prirofen.Social.Platform
                             PlayerPrefs.SetString("gs_account_type", "deviceaccount");
                             if (callback != null) callback(false);
                         }
+                        else if (callback != null) callback(true);
                     });
 
 
@@ -100,8 +101,6 @@ namespace Prirofen.Social.Platform
                     {
                           
                     });
-
-                    if (callback != null) callback(true);
 
 				}
 				else

@@ -78,6 +78,13 @@ namespace Prirofen.Social.Platform
             _manager = this;
         }
 
+        protected override void OnDestroy()
+        {
+            base.OnDestroy();
+            GameSparks.Api.Messages.ChallengeIssuedMessage.Listener -= ChallengeIssued;
+            ScriptMessage.Listener -= FriendRemovedMe;
+        }
+
         private void SetGSListeners(global::EventInfo info)
         {
             ScriptMessage.Listener += FriendRemovedMe;
