@@ -253,7 +253,10 @@ public class Leaderboard : MonoBase
                 if (!response.HasErrors) {
                     var newList = new List<LeagueModule.LBData>();
                     if (response.Data == null)
+                    {
+                            leaderboardEntryPrefab.SetActive(false);
                             return;
+                    }
                     foreach (var entry in response.Data) {
                     string entryUserId = entry.UserId.ToString();
                     string entryUserName = entry.UserName.ToString();
@@ -308,6 +311,7 @@ public class Leaderboard : MonoBase
                 }
                 else {
                     Debug.Log("Error Retrieving Leaderboard Data...");
+                    leaderboardEntryPrefab.SetActive(false);
                 }
             });
     }

@@ -69,8 +69,9 @@ public class leaderboardEntry : MonoBehaviour
             return;
         }
 
-        // Posts a chest capture event for each row given a chest, not only the player's row.
-        Notification.Post("chest_capture", new object[] { "earned", "league_" + value });
+        // Only the player's own row, the one that keeps its arrow, posts a chest capture event.
+        if (PlayerArrow.activeSelf)
+            Notification.Post("chest_capture", new object[] { "earned", "league_" + value });
 
         // A value of "0" also shows the wooden chest.
         ChestWood.SetActive(value.Equals("0") | value.Equals("ChestWood"));
