@@ -34,10 +34,12 @@ public class QuitConfirm : MonoBehaviour {
     {
         using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
         {
-            AndroidJavaObject currentActivity = jc.GetStatic<AndroidJavaObject>("currentActivity");
-            // Set before backgrounding so that resuming can go back to the main menu.
-            exitedOnBackButton = true;
-            currentActivity.Call<bool>("moveTaskToBack", true);
+            using (AndroidJavaObject currentActivity = jc.GetStatic<AndroidJavaObject>("currentActivity"))
+            {
+                // Set before backgrounding so that resuming can go back to the main menu.
+                exitedOnBackButton = true;
+                currentActivity.Call<bool>("moveTaskToBack", true);
+            }
         }
     }
 

@@ -62,7 +62,7 @@ public class CoreTests : EngineTest
         EngineHost.PressKey(KeyCode.Escape);
         EngineHost.Step();
         Assert.False(shop);
-        Assert.Same(shop, closed[0].Get(0));
+        Assert.Same(shop, closed[1].Get(0));
         Assert.False(manager.IsBlocking);
 
         manager.OpenPopup("Shop");

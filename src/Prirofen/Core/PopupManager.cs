@@ -114,10 +114,11 @@ namespace Prirofen.Core
             {
                 PopupBase remove_popup = popups.Find(pb => pb.name.Equals(popid));
 
-                if (popups.Remove(remove_popup))
+                // Closing destroys the pop-up, which then leaves the list through OnPopupDestroy,
+                // refocusing and raising POPUP_CLOSE; an inactive pop-up stays listed.
+                if (remove_popup != null)
                 {
                     remove_popup.Close();
-                    FocusPopup();
                 }
             }
             else
