@@ -90,10 +90,10 @@ namespace Prirofen.Social.Bulletin
             }
             var bulletinBox = go.GetComponent<BulletinBox>();
 
-            // A prefab without a BulletinBox is left in the scene without a parent and is not
-            // tracked.
+            // A prefab without a BulletinBox is not shown: its instance is destroyed again.
             if (bulletinBox == null)
             {
+                Destroy(go);
                 return;
             }
             
