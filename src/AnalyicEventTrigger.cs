@@ -62,7 +62,7 @@ public class AnalyicEventTrigger : MonoBase
 	string PlayerID{ get{ return GA.PlayerCloud.GetPlayerID(); } }
 	string Version{ get{return Application.version;} }
 	string Timestamp{get{return DateTime.UtcNow.ToString(); } }
-	int Test{ get{ return AnalyicEventTrigger.ReleaseState; }}
+	int Test{ get{ return ReleaseState; }}
 
 	/// <summary>
 	/// The result maps dev mode to a number: 0 for Normal, 1 for Beta, and 2 for every other mode.
@@ -298,18 +298,18 @@ public class AnalyicEventTrigger : MonoBase
 
 	void MatchPing(EventInfo info)
 	{
-		float key = info.Get<float>(0);
+		float ping = info.Get<float>(0);
 
-		if (key > highPing)
+		if (ping > highPing)
 		{
-			highPing = key;
+			highPing = ping;
 		}
 
 		// Non-positive samples are ignored for the low figure so that a zero reading cannot pin
 		// the minimum.
-		if (key < lowPing && key > 0)
+		if (ping < lowPing && ping > 0)
 		{
-			lowPing = key;
+			lowPing = ping;
 		}
 	}
 
@@ -362,7 +362,7 @@ public class AnalyicEventTrigger : MonoBase
 		int mountsnum = 0;
 		int itemsnum = 0;
 
-		string mountists = "{[";
+		string mountList = "{[";
 
 		string source = string.Empty;
 		string flow = string.Empty;
@@ -379,13 +379,13 @@ public class AnalyicEventTrigger : MonoBase
 					// A mount is flagged new when the player has no mount item with that id yet.
 					// This relies on the claim being reported before the cloud inventory reflects
 					// the reward.
-					bool isNew = GA.PlayerCloud.GetMountItem(item.itemId) == null ? true : false;
+					bool isNew = GA.PlayerCloud.GetMountItem(item.itemId) == null;
 
-					mountists += "{";
+					mountList += "{";
 					// The entry is formatted as a JSON-like fragment by hand. The bool formats as
 					// "True" or "False", and the id is not escaped.
-					mountists += string.Format("\"id\":\"{0}\",\"amount\":{1},\"new\":{2}", item.itemId, item.amount, isNew);
-					mountists += "},";
+					mountList += string.Format("\"id\":\"{0}\",\"amount\":{1},\"new\":{2}", item.itemId, item.amount, isNew);
+					mountList += "},";
 					mountsnum = mountsnum + item.amount;
 
 					break;
@@ -402,28 +402,28 @@ public class AnalyicEventTrigger : MonoBase
 					}
 
 					break;
-			};
+			}
 
 		}
 
 		// The list always starts as "{[" (2 characters), so a length above 5 means at least one
 		// mount entry was appended. Only then is the trailing comma removed. With no mounts the
 		// result is "{[]}".
-		if (mountists.Length > 5)
+		if (mountList.Length > 5)
 		{
 			// This drops everything from the last comma onward, which is the separator left after
 			// the final "}" entry. For example, "{[{a},{b}," becomes "{[{a},{b}".
-			mountists = mountists.Remove(mountists.LastIndexOf(","));
+			mountList = mountList.Remove(mountList.LastIndexOf(","));
 		}
 
-		mountists += "]}";
+		mountList += "]}";
 
 		analytic.gatcha_id = info.Count > 0 ? info.Get<string>(0) : string.Empty;
 		analytic.source = info.Count > 2 ? info.Get<string>(2) : GA.Analytic.ScreenTracker.currentScreen;
 		analytic.prestige = GA.Modules.Prestige.PrestigeWalletModule.GetPrestigeItem("free_for_all").prestige;
 		analytic.gem_balance = GA.PlayerCloud.GetCurrency(CurrencyType.Gems);
 		analytic.gold_balance = GA.PlayerCloud.GetCurrency(CurrencyType.Gold);
-		analytic.mountid_acquired = mountists;
+		analytic.mountid_acquired = mountList;
 		ua_CurrencyFlow.quantity_potions = itemsnum;
 		ua_CurrencyFlow.quantity_mounts = mountsnum;
 		ua_CurrencyFlow.quantity_gems = analytic.gems_acquired;
@@ -677,26 +677,26 @@ public class AnalyicEventTrigger : MonoBase
 		// braces after serialising. The same string goes to both submission and fight.
 		submission.player_stats = UnityEngine.JsonUtility.ToJson(piggyBacked.player_stats).Replace("\"",String.Empty).Replace("{", String.Empty).Replace("}", String.Empty);
 		fight.player_stats = UnityEngine.JsonUtility.ToJson(piggyBacked.player_stats).Replace("\"",String.Empty).Replace("{", String.Empty).Replace("}", String.Empty);
-		submission.mount_stats = (string.Concat(piggyBacked.mount_stats));
+		submission.mount_stats = string.Concat(piggyBacked.mount_stats);
 		// This assumes the concatenated mount stats contain at least one comma. Each element is
 		// expected to end with its own separator, and the last one is stripped.
-		submission.mount_stats = (submission.mount_stats.Remove(submission.mount_stats.LastIndexOf(",")));
-		submission.mount_instance_use = (string.Concat(piggyBacked.mount_instance_use));
+		submission.mount_stats = submission.mount_stats.Remove(submission.mount_stats.LastIndexOf(","));
+		submission.mount_instance_use = string.Concat(piggyBacked.mount_instance_use);
 		// Here and for the kill list, the trailing separator is removed only when there is
 		// something to remove, so empty lists pass through unchanged.
 		if(submission.mount_instance_use.LastIndexOf(",") >= 0)
 		{
-			submission.mount_instance_use = (submission.mount_instance_use.Remove(submission.mount_instance_use.LastIndexOf(",")));
+			submission.mount_instance_use = submission.mount_instance_use.Remove(submission.mount_instance_use.LastIndexOf(","));
 		}
-		submission.total_kill_list = (string.Concat(piggyBacked.total_kill_list));
+		submission.total_kill_list = string.Concat(piggyBacked.total_kill_list);
 		if(piggyBacked.total_kill_list.Length > 0)
 		{
-			submission.total_kill_list = (submission.total_kill_list.Remove(submission.total_kill_list.LastIndexOf(",")));
+			submission.total_kill_list = submission.total_kill_list.Remove(submission.total_kill_list.LastIndexOf(","));
 		}
 
 
 
-		if ((GA.PlayerCloud.GetMountsDictionary()) != null)
+		if (GA.PlayerCloud.GetMountsDictionary() != null)
 		{
 			submission.number_of_mounts = GA.PlayerCloud.GetMountsDictionary().Count;
 			misc.number_of_mounts = GA.PlayerCloud.GetMountsDictionary().Count;
@@ -779,7 +779,7 @@ public class AnalyicEventTrigger : MonoBase
 		Dictionary<string, object> mounts = GA.PlayerCloud.GetMountsDictionary();
 		// The key array is sized from the dictionary count, so it holds exactly the mount ids,
 		// which are then joined with commas.
-		string[] MountIds = new string[mounts.Count]; ;
+		string[] MountIds = new string[mounts.Count];
 
 		mounts.Keys.CopyTo(MountIds, 0);
 

@@ -23,7 +23,7 @@ public class UnityAnalyticsJsonParser : MonoSingleton<UnityAnalyticsJsonParser> 
     Dictionary<int, int> mountItemPair;//map of the usage of each mount with the mount item. this will also give the max kills potions
     Dictionary<int, int> mountFreq;//map of each mount with its frequecy of usage
     //list of various mount usage it will help to ge the max kills and its potions
-	int MAXIMUN_KILLS = -1;
+	int MAXIMUM_KILLS = -1;
     /// <summary>
     /// Every per-mount array below is indexed by mount id minus one, so id 1 lands in slot 0 and id
     /// 9 in slot 8; an id of 0 or above 9 throws IndexOutOfRangeException.
@@ -41,7 +41,7 @@ public class UnityAnalyticsJsonParser : MonoSingleton<UnityAnalyticsJsonParser> 
     int max_kills;
     int max_kills_mount;
     int potion;
-    string mountitemPair;
+    string maxKillsMountItem;
 
 
     // Timer based on battle
@@ -71,7 +71,7 @@ public class UnityAnalyticsJsonParser : MonoSingleton<UnityAnalyticsJsonParser> 
     #region reset_values
     /// <summary>
     /// Returns every per-match value to a fresh state so that the next parseJson starts from zero;
-    /// MAXIMUN_KILLS and mountitemPair are not cleared here and carry into the next match.
+    /// MAXIMUM_KILLS and maxKillsMountItem are not cleared here and carry into the next match.
     /// </summary>
     void resetValues()
     {
@@ -118,12 +118,6 @@ public class UnityAnalyticsJsonParser : MonoSingleton<UnityAnalyticsJsonParser> 
         ua_obj4 = new AnalyticObjects.ua_match_end4();
         ua_obj5 = new AnalyticObjects.ua_match_end5();
         ua_obj6 = new AnalyticObjects.ua_match_end6();
-
-
-        // A sample result payload in the shape parseJson reads; the string is built and then never
-        // used.
-        string json = "{\n\"prestige_acquired\":0,\n\"mount_instance_use\":[\n{\n\"mount_index_id\":8,\n\"end_time\":77606,\n\"equipped_potion\":0,\n\"cheer_points_earned\":129.67894,\n\"damage_done\":2261.75,\n\"total_time\":-77678,\n\"kill_list\":[\n{\n\"mount_level\":7,\n\"opp_mount_index_id\":7\n}\n],\n\"equipped_potion_use_count\":0,\n\"killed_by\":{\n\"mount_level\":7,\n\"opp_mount_index_id\":9\n},\n\"damage_taken\":615.1214,\n\"buffs_captured\":\"2,2\",\n\"spawn_time\":-72\n},\n{\n\"mount_index_id\":6,\n\"end_time\":25430,\n\"equipped_potion\":0,\n\"cheer_points_earned\":145.821884,\n\"damage_done\":2060.0,\n\"total_time\":45394,\n\"kill_list\":[\n{\n\"mount_level\":7,\n\"opp_mount_index_id\":9\n},\n{\n\"mount_level\":7,\n\"opp_mount_index_id\":7\n}\n],\n\"equipped_potion_use_count\":0,\n\"killed_by\":{\n\"mount_level\":5,\n\"opp_mount_index_id\":4\n},\n\"damage_taken\":1073.16638,\n\"buffs_captured\":\",2,2,1\",\n\"spawn_time\":70824\n},\n{\n\"mount_index_id\":2,\n\"end_time\":15586,\n\"equipped_potion\":0,\n\"cheer_points_earned\":-12.6880007,\n\"damage_done\":410.4,\n\"total_time\":3609,\n\"kill_list\":[],\n\"equipped_potion_use_count\":0,\n\"killed_by\":{\n\"mount_level\":5,\n\"opp_mount_index_id\":4\n},\n\"damage_taken\":468.1302,\n\"buffs_captured\":\"\",\n\"spawn_time\":19195\n},\n{\n\"mount_index_id\":9,\n\"end_time\":6726,\n\"equipped_potion\":2,\n\"cheer_points_earned\":43.0856323,\n\"damage_done\":432.47998,\n\"total_time\":3172,\n\"kill_list\":[\n{\n\"mount_level\":5,\n\"opp_mount_index_id\":4\n}\n],\n\"equipped_potion_use_count\":1,\n\"killed_by\":{\n\"mount_level\":5,\n\"opp_mount_index_id\":4\n},\n\"damage_taken\":706.6117,\n\"buffs_captured\":\"\",\n\"spawn_time\":9898\n}\n],\n\"number_of_final_blows\":4,\n\"timestamp\":\"2017-03-1611:04:58\",\n\"number_of_artifacts\":0,\n\"gem_balance\":845,\n\"tie\":1,\n\"crystal_id\":\"\",\n\"player_level\":0,\n\"arena_id\":\"free_for_all\",\n\"artifact_id\":\"\",\n\"time_elapsed_artifact\":0,\n\"gold_acquired\":12,\n\"prestige\":140,\n\"position_acquired\":2,\n\"buff_id\":\"2,2,2,2,1\",\n\"crystal_level\":\"\",\n\"mount_level\":\"1,0,0,0,0,0,0,0,0\",\n\"buffs_captured\":5,\n\"number_of_mounts\":9,\n\"damage_to_player2\":4793.6167,\n\"damage_to_player3\":0,\n\"damage_to_player4\":0,\n\"mount_id\":\"9,7,2,5,3,1,4,6,8\",\n\"total_players\":2,\n\"max_prestige\":140,\n\"total_cheer_points\":305.8983,\n\"gold_balance\":1095,\n\"mount_stats\":[\n{\n\"kills\":1,\n\"mount_id\":9,\n\"buffs_captured\":0\n},\n{\n\"kills\":0,\n\"mount_id\":7,\n\"buffs_captured\":0\n},\n{\n\"kills\":0,\n\"mount_id\":2,\n\"buffs_captured\":0\n},\n{\n\"kills\":0,\n\"mount_id\":5,\n\"buffs_captured\":0\n},\n{\n\"kills\":0,\n\"mount_id\":3,\n\"buffs_captured\":0\n},\n{\n\"kills\":0,\n\"mount_id\":1,\n\"buffs_captured\":0\n},\n{\n\"kills\":0,\n\"mount_id\":4,\n\"buffs_captured\":0\n},\n{\n\"kills\":2,\n\"mount_id\":6,\n\"buffs_captured\":3\n},\n{\n\"kills\":1,\n\"mount_id\":8,\n\"buffs_captured\":2\n}\n],\n\"high_priority_target_time\":91,\n\"total_kill_list\":[\n{\n\"mount_level\":7,\n\"opp_mount_index_id\":7\n},\n{\n\"mount_level\":7,\n\"opp_mount_index_id\":9\n},\n{\n\"mount_level\":7,\n\"opp_mount_index_id\":7\n},\n{\n\"mount_level\":5,\n\"opp_mount_index_id\":4\n}\n],\n\"player_stats\":{\n\"kills\":4,\n\"buffs_captured\":5,\n\"death\":4\n},\n\"match_id\":\"4053b213-d74d-4fed-8605-e7d1a4f9d37c\",\n\"player_id\":\"58c7bf9556c7df652b5e225d\",\n\"revision\":\"version0.5\",\n\"number_of_crystals\":0,\n\"artifact_level\":\"\"\n}";
-       
     }
 
     public void StartTimerWhenButtonPressed(float time){
@@ -165,7 +159,7 @@ public class UnityAnalyticsJsonParser : MonoSingleton<UnityAnalyticsJsonParser> 
         ua_obj4.match_id = matchEndPhotonObj.match_id;
         ua_obj5.match_id = matchEndPhotonObj.match_id;
         ua_obj6.match_id = matchEndPhotonObj.match_id;
-        sendForMacthEnd4(matchEndPhotonObj.mount_level);
+        sendForMatchEnd4(matchEndPhotonObj.mount_level);
 
         Debug.Log("match_id: " + ua_obj4.match_id);
     	Debug.Log("num of mounts: " + mount_instance_usesCount);
@@ -237,19 +231,19 @@ public class UnityAnalyticsJsonParser : MonoSingleton<UnityAnalyticsJsonParser> 
             }
             else { item = 0; }
 
-            // MAXIMUN_KILLS is never reset, so a later match only updates these values when it
+            // MAXIMUM_KILLS is never reset, so a later match only updates these values when it
             // beats the best kill count of all earlier matches.
-            if (kills > MAXIMUN_KILLS)
+            if (kills > MAXIMUM_KILLS)
             {
-                MAXIMUN_KILLS = kills;
+                MAXIMUM_KILLS = kills;
                 max_kills = matchEndMountResultsObj.kills;
                 max_kills_mount = matchEndMountResultsObj.mount_id;
                 // Same mount:item format as match_end2, for example "6:0".
-                mountitemPair = max_kills_mount.ToString() + ":" + item.ToString();//combo of mount and item
+                maxKillsMountItem = max_kills_mount.ToString() + ":" + item.ToString();//combo of mount and item
             }
         }
         ua_obj1.max_kills =  max_kills;
-        ua_obj1.max_kills_mount = mountitemPair;
+        ua_obj1.max_kills_mount = maxKillsMountItem;
 
         // Must run last, since every event above reads from the objects it replaces.
         resetValues();
@@ -308,9 +302,8 @@ public class UnityAnalyticsJsonParser : MonoSingleton<UnityAnalyticsJsonParser> 
 		// Starting at -1 means the first slot always wins when every value is 0, so mount 1 is
 		// reported with zero kills rather than an empty string.
 		int max = -1;
-		int item5;
 		int lifeMountVal = 0;
-        string lifeMount5 = string.Empty;
+        string lifeMount = string.Empty;
 		for (int i=0 ; i<9 ; i++) {
 			
 			int lifeKill = arr[i];
@@ -322,16 +315,15 @@ public class UnityAnalyticsJsonParser : MonoSingleton<UnityAnalyticsJsonParser> 
 			// and 2 on mount 8, mount 6 is reported.
 			if (lifeKill > max) {
 				max = lifeKill;
-				item5 = arr[i];
 				lifeMountVal = i+1;
-                lifeMount5 = lifeMountVal.ToString() + ":" + item.ToString();
+                lifeMount = lifeMountVal.ToString() + ":" + item.ToString();
 			}
 			
 		}
 		
 		Debug.Log(string.Format("max kills death {0} is {1}", lifeMountVal, max));
         ua_obj1.max_kills = max;
-        ua_obj1.max_kills_mount = lifeMount5;
+        ua_obj1.max_kills_mount = lifeMount;
 	}
 
     /**
@@ -342,9 +334,8 @@ public class UnityAnalyticsJsonParser : MonoSingleton<UnityAnalyticsJsonParser> 
 		// Same scan as calculateKills: ties go to the lowest id, and mount 1 is reported when no
 		// mount died.
 		int max = -1;
-		int item4;
 		int deathMountVal = 0;
-        string deathMount4 = string.Empty;
+        string deathMount = string.Empty;
         for (int i=0 ; i<9 ; i++) {
 			
 			int death = arr[i];
@@ -354,30 +345,27 @@ public class UnityAnalyticsJsonParser : MonoSingleton<UnityAnalyticsJsonParser> 
             else { item = 0; }
 			if (death > max) {
 				max = death;
-				item4 = arr[i];
 				deathMountVal = i+1;
-                deathMount4 = deathMountVal.ToString() + ":" + item.ToString();
+                deathMount = deathMountVal.ToString() + ":" + item.ToString();
 			}
 			
 		}
         ua_obj1.max_deaths = max;
-        ua_obj1.max_deaths_mount = deathMount4;
+        ua_obj1.max_deaths_mount = deathMount;
 		
-        byte curType = (byte)GA.PhotonMatchmaking.Instance.currentBattleType;
-        byte curType2 = (byte)currentBattleType;
         // A Friends type on the matchmaking singleton is set first, and a Quick or Casual value in
         // this class's own currentBattleType then overwrites it; with neither, match_type keeps
         // its previous value.
-        if(curType == (byte)BattleData.Friends)
+        if(GA.PhotonMatchmaking.Instance.currentBattleType == BattleData.Friends)
         {
             ua_obj1.match_type = "friend";
         }
-        switch (curType2)
+        switch (currentBattleType)
         {
-            case (byte)BattleData.Quick:
+            case BattleData.Quick:
                 ua_obj1.match_type = "battle";
                 break;
-            case (byte)BattleData.Casual:
+            case BattleData.Casual:
                 ua_obj1.match_type = "casual";
                 break;
             default:
@@ -475,7 +463,7 @@ public class UnityAnalyticsJsonParser : MonoSingleton<UnityAnalyticsJsonParser> 
     /**
     * Used for match end4, which sends the mount levels
     **/
-    void sendForMacthEnd4(string level)
+    void sendForMatchEnd4(string level)
     {
         // Levels are read by position in the comma list; missing positions become 0, and a
         // non-numeric entry throws FormatException from Int32.Parse.
