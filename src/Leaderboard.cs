@@ -242,8 +242,6 @@ public class Leaderboard : MonoBase
         if (SceneManager.GetActiveScene().name != "MainMenu") // Ignore this if we have since left the Leaderboard
             return;
 
-        var newLeagueList = new List<LeagueModule.LBData> ();
-        
         new GameSparks.Api.Requests.LeaderboardDataRequest()
             .SetEntryCount(25)
             .SetChallengeInstanceId(leagueId)
@@ -260,25 +258,25 @@ public class Leaderboard : MonoBase
                     foreach (var entry in response.Data) {
                     string entryUserId = entry.UserId.ToString();
                     string entryUserName = entry.UserName.ToString();
-                    long? rankT = entry.Rank;
-                    string entryScoreT = null;
+                    long? rank = entry.Rank;
+                    string entryScore = null;
                     if (entry.JSONData != null && entry.JSONData.ContainsKey(LEADERBOARD_ENTRY))
                     {
-                        entryScoreT = entry.JSONData[LEADERBOARD_ENTRY].ToString();
+                        entryScore = entry.JSONData[LEADERBOARD_ENTRY].ToString();
                     }
-                    LeagueModule.LBData a;
+                    LeagueModule.LBData leagueEntry;
                     // An entry without score data becomes a "default" row with rank 0 and score 0.
-                    if (entryScoreT != null){
+                    if (entryScore != null){
                         // Convert.ToInt32 throws on a non-numeric score, and the cast throws if
                         // the rank is null.
-                        a = new LeagueModule.LBData(entryUserId, entryUserName, Convert.ToInt32(entryScoreT), (int)rankT);
+                        leagueEntry = new LeagueModule.LBData(entryUserId, entryUserName, Convert.ToInt32(entryScore), (int)rank);
                     }
                     else{
-                        a = new LeagueModule.LBData("default", "default", 0, 0);
+                        leagueEntry = new LeagueModule.LBData("default", "default", 0, 0);
                     }
                     
-                    if (a != null)
-                        newList.Add(a);
+                    if (leagueEntry != null)
+                        newList.Add(leagueEntry);
                     }
 
                     // The fetched list is cached first so later opens can fill without a request.
@@ -374,15 +372,15 @@ public class Leaderboard : MonoBase
     {
         if(entry == null){
             Debug.LogFormat("LeagueBoard.positionalRewards: Entry information is null");
-            GA.Trace.Instance.Log(GA.traceType.kError, "league", string.Format("LeagueBoard.positionalRewards entry is null"));
+            GA.Trace.Instance.Log(GA.traceType.kError, "league", "LeagueBoard.positionalRewards entry is null");
         }
         if(leagueRewards == null){
             Debug.LogFormat("LeagueBoard.positionalRewards: leagRewards is null");
-            GA.Trace.Instance.Log(GA.traceType.kError, "league", string.Format("LeagueBoard.positionalRewards leagerewards is null"));
+            GA.Trace.Instance.Log(GA.traceType.kError, "league", "LeagueBoard.positionalRewards leagerewards is null");
         }
         if(go == null){
             Debug.LogFormat("LeagueBoard.positionalRewards: go is null");
-            GA.Trace.Instance.Log(GA.traceType.kError, "league", string.Format("LeagueBoard.positionalRewards go is null"));
+            GA.Trace.Instance.Log(GA.traceType.kError, "league", "LeagueBoard.positionalRewards go is null");
         }
         // With missing data each reward is set to "-1", which the row shows as "---" for gold and
         // gems.
@@ -397,11 +395,11 @@ public class Leaderboard : MonoBase
         }
         for (int j = 0; j < leagueRewards.rewardList.Count; j++)
         {
-            int rewardBRacket = leagueRewards.rewardList[j].rewardRange.top;
-            int rewardBRacket2 = leagueRewards.rewardList[j].rewardRange.bottom;
+            int rewardRangeTop = leagueRewards.rewardList[j].rewardRange.top;
+            int rewardRangeBottom = leagueRewards.rewardList[j].rewardRange.bottom;
             // Brackets are inclusive with top as the better, smaller rank: top 1 and bottom 3
             // cover ranks 1 to 3.
-            if (entry.rank <= rewardBRacket2 && entry.rank >= rewardBRacket)
+            if (entry.rank <= rewardRangeBottom && entry.rank >= rewardRangeTop)
             {
                 LeagueReward currentReward = leagueRewards.rewardList[j];
                 for (int k = 0; k < currentReward.reward.Count; k++)
@@ -420,7 +418,6 @@ public class Leaderboard : MonoBase
     void leaderboardPositionChange(string entryID, int entryRank, string leagueId, GameObject go)
     {
         int change = 0;
-        var currList = MyPlayer.GetCurrentLeagueListById(leagueId);
         var oldList = MyPlayer.GetOldLeagueListById(leagueId);
         foreach (var oldEntry in oldList)
         {
@@ -489,9 +486,9 @@ public class Leaderboard : MonoBase
                     
                 }
 
-                var leugeDivisionRaw = "ranking/" + response.ScriptData.GetString("leagueDiv");
-                var leugeDivision = LanguageTools.Translate(leugeDivisionRaw, true, false, true);
-                LeagueName.text = leugeDivision.ToUpper();
+                var leagueDivisionRaw = "ranking/" + response.ScriptData.GetString("leagueDiv");
+                var leagueDivision = LanguageTools.Translate(leagueDivisionRaw, true, false, true);
+                LeagueName.text = leagueDivision.ToUpper();
 
                 // Division number defaults to 1 when the server leaves it out.
                 string divisionNumber = "1";

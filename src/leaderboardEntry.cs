@@ -94,9 +94,9 @@ public class leaderboardEntry : MonoBehaviour
             }
 
             // Zero hides both icon and text; "None" never reaches here because it fails to parse.
-            bool showAnyway = value.Equals("0") | value.Equals("None");
-            GemImage.gameObject.SetActive(!showAnyway);
-            GemText.gameObject.SetActive(!showAnyway);
+            bool hideReward = value.Equals("0") | value.Equals("None");
+            GemImage.gameObject.SetActive(!hideReward);
+            GemText.gameObject.SetActive(!hideReward);
             GemText.text = value;
         }
         else //empty because there wasn't a val
@@ -118,9 +118,9 @@ public class leaderboardEntry : MonoBehaviour
                 return;
             }
 
-            bool showAnyway = value.Equals("0") | value.Equals("None");
-            GoldImage.gameObject.SetActive(!showAnyway);
-            GoldText.gameObject.SetActive(!showAnyway);
+            bool hideReward = value.Equals("0") | value.Equals("None");
+            GoldImage.gameObject.SetActive(!hideReward);
+            GoldText.gameObject.SetActive(!hideReward);
             GoldText.text = value;
         }
         else //empty because there wasn't a val
@@ -134,9 +134,9 @@ public class leaderboardEntry : MonoBehaviour
     {
         PositionSame.SetActive(change == 0);
         // The text is hidden at zero; positives get a plus sign, negatives keep their minus.
-        PositionUp.SetActive(change > 0 ? true : false);
-        PositionDown.SetActive(change < 0 ? true : false);
-        PositionText.gameObject.SetActive(change == 0 ? false : true);
+        PositionUp.SetActive(change > 0);
+        PositionDown.SetActive(change < 0);
+        PositionText.gameObject.SetActive(change != 0);
         string display = string.Empty;
         if (change > 0)
             display = "+" + change;

@@ -34,7 +34,7 @@ namespace Prirofen.Gamesparks.Modules.League
         {
             // Every challenge update is stored under this one league type, whatever challenge it
             // came from.
-            string leagueId = "prestige25";
+            string leagueType = "prestige25";
 
             List<LBData> lbList = new List<LBData>();
             GSData res = message.BaseData;
@@ -68,7 +68,7 @@ namespace Prirofen.Gamesparks.Modules.League
             }
 
             // Standings are stored before listeners are told, so handlers read the new list.
-            SetCurrentLeagueStats(lbList, leagueId);
+            SetCurrentLeagueStats(lbList, leagueType);
 
             if (leagueChallengeUpdate != null)
                 leagueChallengeUpdate();
