@@ -104,14 +104,14 @@ public class PlayerInfoPopUp : MonoBase
     private int prestige;
     private bool isFriend;
     private ChatEntry chatEntry;
-    private FriendlyMatch matchInvitation;
+    private FriendlyMatch friendlyMatch;
 
     /// <summary>
     /// Searched once in Awake; invites fail if no FriendlyMatch exists in the scene then.
     /// </summary>
     void Awake()
     {
-        matchInvitation = FindObjectOfType<FriendlyMatch>();
+        friendlyMatch = FindObjectOfType<FriendlyMatch>();
     }
 
     protected override void Start()
@@ -185,7 +185,7 @@ public class PlayerInfoPopUp : MonoBase
     private void setPosition(Vector3 pos)
     {
         // Keep position within screen space
-        RectTransform thisTransform = ((RectTransform)transform);
+        RectTransform thisTransform = (RectTransform)transform;
         Rect area = thisTransform.rect;
         float x = pos.x;
         float y = pos.y;
@@ -310,11 +310,11 @@ public class PlayerInfoPopUp : MonoBase
         int otherPrestige = friend.prestige;
 
         double diffPrestige = System.Math.Abs(myPrestige - otherPrestige);
-        int matchmkignWindow = GA.MetaCloud.getMatchmakingInterval();
+        int matchmakingWindow = GA.MetaCloud.getMatchmakingInterval();
 
         // Allowed gap is three matchmaking intervals; e.g. interval 100 blocks a difference above
         // 300.
-        if (diffPrestige > matchmkignWindow * 3)
+        if (diffPrestige > matchmakingWindow * 3)
         {
             MatchInviteText.text = I2.Loc.ScriptLocalization.Get("friends/mmr_range");
 
@@ -330,7 +330,7 @@ public class PlayerInfoPopUp : MonoBase
     {
         string[] friendIds = { playerId };
 
-        matchInvitation.SendFriendlyMatchInvitation(friendIds);
+        friendlyMatch.SendFriendlyMatchInvitation(friendIds);
 
         Notification.Post("friend_battle", "invite");
 

@@ -27,7 +27,7 @@ namespace GA.Social
 
         #region Members
 
-        private FriendlyMatch matchInvitation;
+        private FriendlyMatch friendlyMatch;
         private FriendInfo myFriend;
 
         #endregion
@@ -36,7 +36,7 @@ namespace GA.Social
 
         void Awake()
         {
-            matchInvitation = FindObjectOfType<FriendlyMatch>();
+            friendlyMatch = FindObjectOfType<FriendlyMatch>();
         }
 
 
@@ -75,7 +75,7 @@ namespace GA.Social
                 friendName.text = myFriend.displayName;
                 // The platform user name replaces the display name only when asked for and
                 // present.
-                if (showSocialPlatformName  == true &&  !string.IsNullOrEmpty(myFriend.userName))
+                if (showSocialPlatformName && !string.IsNullOrEmpty(myFriend.userName))
                 {
                     friendName.text = myFriend.userName;
                 }

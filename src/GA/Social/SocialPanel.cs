@@ -148,12 +148,10 @@ namespace GA.Social{
 
         private void ChallengeDeclined(ChallengeDeclinedMessage message)
         {
-            GSData scriptData = message.BaseData;
         }
 
         private void ChallengeWithdrawn(ChallengeWithdrawnMessage message)
         {
-            GSData scriptData = message.BaseData;
         }
 
         #endregion
@@ -163,7 +161,7 @@ namespace GA.Social{
 		{
 			// Must come before any UpdateClaimButton call; with an empty or missing rewardTable
 			// the claim-button update fails.
-			rewardMetaData = JsonMapper.ToObject<SocialPanel.InviteRewardMetaData>(SocialManager.inviteDocument.customJSON);
+			rewardMetaData = JsonMapper.ToObject<InviteRewardMetaData>(SocialManager.inviteDocument.customJSON);
 
 			// Assigns rather than adds, so this panel is the only status listener and replaces any
 			// earlier one.

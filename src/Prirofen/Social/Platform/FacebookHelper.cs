@@ -213,7 +213,6 @@ namespace Prirofen.Social.Platform
                     string link = response.Property.GetString("link");
                     string title = response.Property.GetString("title");
                     string body = response.Property.GetString("body");
-                    string msg = string.Format("Share [{0}],[{1}] [{2}]", link, title, body);
                     FB.ShareLink(
                         new System.Uri(link),
                         title,

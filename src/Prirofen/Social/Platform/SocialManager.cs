@@ -65,13 +65,13 @@ namespace Prirofen.Social.Platform
         protected override void Start()
         {
             base.Start();
-            AddListener(SocialEvents.SOCIAL_FRIEND_STATUS, new Action<EventInfo>(FriendStatusUpdate));
-            AddListener(SocialEvents.SOCIAL_INVITE_DOC, new Action<EventInfo>(InviteDocumentUpdate));
-            AddListener("SOCIAL_REMOVE_FRIEND_REQUEST", new Action<EventInfo>(FriendRequestRemovalListener));
-            AddListener("SOCIAL_REMOVE_FRIEND", new Action<EventInfo>(FriendRemovalListener));
+            AddListener(SocialEvents.SOCIAL_FRIEND_STATUS, FriendStatusUpdate);
+            AddListener(SocialEvents.SOCIAL_INVITE_DOC, InviteDocumentUpdate);
+            AddListener("SOCIAL_REMOVE_FRIEND_REQUEST", FriendRequestRemovalListener);
+            AddListener("SOCIAL_REMOVE_FRIEND", FriendRemovalListener);
             // Script message listening is only attached after this event, so removal messages
             // before it are missed.
-            AddListener("SET_GAMESPARKS_LISTENERS", new Action<EventInfo>(SetGSListeners));
+            AddListener("SET_GAMESPARKS_LISTENERS", SetGSListeners);
             GameSparks.Api.Messages.ChallengeIssuedMessage.Listener += ChallengeIssued;
             // Helpers registering before this runs would hit a null _manager when setting the
             // default.
@@ -85,7 +85,7 @@ namespace Prirofen.Social.Platform
             ScriptMessage.Listener -= FriendRemovedMe;
         }
 
-        private void SetGSListeners(global::EventInfo info)
+        private void SetGSListeners(EventInfo info)
         {
             ScriptMessage.Listener += FriendRemovedMe;
         }
@@ -121,7 +121,7 @@ namespace Prirofen.Social.Platform
             }
             else
             {
-                Debug.LogFormat("SocialModule: Helper [{0}] already exists", platform.ToString());
+                Debug.LogFormat("SocialModule: Helper [{0}] already exists", platform);
             }
 
             if (setAsDefault)
@@ -158,7 +158,7 @@ namespace Prirofen.Social.Platform
                 return helpers[platform];
             }
 
-            Debug.LogFormat("SocialModule: Helper [{0}] does not exist", platform.ToString());
+            Debug.LogFormat("SocialModule: Helper [{0}] does not exist", platform);
             return null;
 
 
