@@ -84,7 +84,7 @@ public class Leaderboard : MonoBase
                 {
                     // Every two seconds, league reward bulletin posts are marked with post type 1
                     // while this screen is open.
-                    posts[i].postType = 1;
+                    posts[i].postType = PostTypes.Popup;
                 }
             }
         }

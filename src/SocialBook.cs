@@ -43,7 +43,7 @@ public class SocialBook : MonoBehaviour
 	void CheckAutoEnable()
 	{
 		// if no notifications and no friendRequests 
-		var notifications = BulletinModule.Posts.FindAll(p => p.postType == 0 && !string.IsNullOrEmpty(p.prefabName));
+		var notifications = BulletinModule.Posts.FindAll(p => p.postType == PostTypes.Board && !string.IsNullOrEmpty(p.prefabName));
 
 		var areNoNotifications = notifications.Count == 0;
 		SetState(areNoNotifications);

@@ -62,7 +62,7 @@ namespace GA.Social.Bulletin
 					// show the first alert post that is not hidden
 					foreach (BulletinPost p in BulletinModule.Posts)
 					{
-						if (p.postType == 1)
+						if (p.postType == PostTypes.Popup)
 						{
 							if (!p.hide)
 							{

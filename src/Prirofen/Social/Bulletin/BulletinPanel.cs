@@ -64,7 +64,7 @@ namespace Prirofen.Social.Bulletin
             foreach (var post in BulletinModule.Posts)
             {
                 //if the post type is for the right type  
-                if (post.postType == 0 && categories.Contains(post.category))
+                if (post.postType == PostTypes.Board && categories.Contains(post.category))
                 {
                     ShowPostItem(post);
                 }
