@@ -77,11 +77,7 @@ namespace GA
         /// </summary>
         private bool UpdateTimeHasOccured(StoreGroupModel storeGroup)
         {
-            bool pass = false;
-            if (storeGroup.next_update < DateTime.UtcNow.ToFileTimeUtc())
-                pass = true;
-
-            return pass;
+            return storeGroup.next_update < DateTime.UtcNow.ToFileTimeUtc();
         }
 
         private void StoreUpdate(StoreGroupModel storeGroup)
@@ -157,7 +153,7 @@ namespace GA
                     this.SpawnSpacer();
                     // Rounded up so a partial row still gets a shelf. Example: 7 items at 3 per
                     // shelf gives 3 shelves.
-                    int shelfCount = Mathf.CeilToInt((float)stores[i].ItemCount / (float)itemsPerShelf);
+                    int shelfCount = Mathf.CeilToInt((float)stores[i].ItemCount / itemsPerShelf);
                     for (int j = 0; j < shelfCount; j++)
                     {
                         this.SpawnShelf();
@@ -179,29 +175,29 @@ namespace GA
                 sizeDelta.y = totalHeight;
                 this.scroll.content.sizeDelta = sizeDelta;
 
-                Vector3 anchroPosition = this.scroll.content.anchoredPosition;
+                Vector3 anchoredPosition = this.scroll.content.anchoredPosition;
                 // This adds to the current position, so calling PopulateStores again moves the
                 // content down by the offset once more.
-                anchroPosition.y += this.startContentScrollOffset;
-                this.scroll.content.anchoredPosition = anchroPosition;
+                anchoredPosition.y += this.startContentScrollOffset;
+                this.scroll.content.anchoredPosition = anchoredPosition;
             }
         }
         private void SpawnSpacer()
         {
-            RectTransform component = UnityEngine.Object.Instantiate<RectTransform>(this.shelfSpacerPrefab);
-            component.SetParent(this.shelfContainer);
-            component.localScale = Vector3.one;
-            component.gameObject.SetActive(true);
-            spawnedShelves.Add(component);
+            RectTransform spacer = Instantiate(this.shelfSpacerPrefab);
+            spacer.SetParent(this.shelfContainer);
+            spacer.localScale = Vector3.one;
+            spacer.gameObject.SetActive(true);
+            spawnedShelves.Add(spacer);
         }
 
         private void SpawnShelf()
         {
-            RectTransform component = UnityEngine.Object.Instantiate<RectTransform>(this.shelfPrefab);
-            component.SetParent(this.shelfContainer);
-            component.localScale = Vector3.one;
-            component.gameObject.SetActive(true);
-            spawnedShelves.Add(component);
+            RectTransform shelf = Instantiate(this.shelfPrefab);
+            shelf.SetParent(this.shelfContainer);
+            shelf.localScale = Vector3.one;
+            shelf.gameObject.SetActive(true);
+            spawnedShelves.Add(shelf);
         }
     }
 
