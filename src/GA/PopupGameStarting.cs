@@ -26,7 +26,7 @@ namespace GA
 
         private string strGameStart;
 
-        private bool opended = false;
+        private bool opened = false;
 
         private Coroutine countDownCoroutine;
 
@@ -43,7 +43,7 @@ namespace GA
         public void OnOpen()
         {
             strGameStart = I2.Loc.ScriptLocalization.Get("matchmaking/starting_time");
-            opended = true;
+            opened = true;
             // Marked open before the countdown starts so OnPrepareToPlay restarts it instead of
             // showing the popup again.
             DoozyUI.UIManager.SendGameEvent("screen_battle_show");            
@@ -110,7 +110,7 @@ namespace GA
         {
             countTime = 5;
 
-            if (!opended)
+            if (!opened)
             {
                 DoozyUI.UIManager.ShowUiElement("Popup/GameStarting");
                 return;
@@ -121,11 +121,10 @@ namespace GA
 
         void OnJoinedPlayer(GAPlayer player)
         {
-            int prepareLeftPlayers = PhotonNetwork.Instance.LocalRoom.PlayerCount;
-            int maxPlayers = PhotonNetwork.Instance.LocalRoom.MaxPlayers;
+            int playerCount = PhotonNetwork.Instance.LocalRoom.PlayerCount;
 
             // Three or more players in the room opens the popup with a 10 second count.
-            if (prepareLeftPlayers >= 3)
+            if (playerCount >= 3)
             {
                 DoozyUI.UIManager.ShowUiElement("Popup/GameStarting");
                 countTime = 10;
@@ -134,11 +133,10 @@ namespace GA
 
         void OnLeavedPlayer(GAPlayer player)
         {
-            int prepareLeftPlayers = PhotonNetwork.Instance.LocalRoom.PlayerCount;
-            int maxPlayers = PhotonNetwork.Instance.LocalRoom.MaxPlayers;
+            int playerCount = PhotonNetwork.Instance.LocalRoom.PlayerCount;
 
             // Below three players the countdown stops and the popup hides.
-            if (opended && prepareLeftPlayers < 3)
+            if (opened && playerCount < 3)
             {
                 StopCoroutine("Count");
                 DoozyUI.UIManager.HideUiElement("Popup/GameStarting");
@@ -155,7 +153,7 @@ namespace GA
         /// </summary>
         void Close()
         {
-            opended = false;
+            opened = false;
             StopCountDownCoroutine();
         }
 

@@ -50,7 +50,7 @@ namespace GA.Modules.SideNotification
         void OnNotification(EventInfo info){
             string message = info.Get<string>(0);
             // A message counts as high priority when its highPriority field is "HIGH".
-            bool isHigh = JsonMapper.ToObject<NotificatioMessage>(message).highPriority == PriorityLevel.HIGH;
+            bool isHigh = JsonMapper.ToObject<NotificationMessage>(message).highPriority == PriorityLevel.HIGH;
             if (isHigh)
             {
                 // High priority messages show immediately in a high priority scene; otherwise they
@@ -82,11 +82,11 @@ namespace GA.Modules.SideNotification
         /// <param name="json"></param>
         void ShowNotification(string json)
         {
-            NotificatioMessage noti = JsonMapper.ToObject<NotificatioMessage>(json);
+            NotificationMessage noti = JsonMapper.ToObject<NotificationMessage>(json);
             ShowNotification(noti);
         }
 
-        void ShowNotification(NotificatioMessage noti)
+        void ShowNotification(NotificationMessage noti)
         {
             Sprite img = null;
             IconResource.Item iconItem;
@@ -110,8 +110,7 @@ namespace GA.Modules.SideNotification
   
         bool InHighPriority(){
             // Scenes match by exact name against the inspector lists.
-            bool result = highPriorityScenes.FindIndex(x => x.Equals(SceneManager.GetActiveScene().name)) >= 0;
-            return result;
+            return highPriorityScenes.FindIndex(x => x.Equals(SceneManager.GetActiveScene().name)) >= 0;
         }
 
         /// <summary>
@@ -120,8 +119,7 @@ namespace GA.Modules.SideNotification
         /// <returns></returns>
         bool InLowPriority()
         {
-            bool result = lowPriorityScenes.FindIndex(x => x.Equals(SceneManager.GetActiveScene().name)) >= 0;
-            return result;
+            return lowPriorityScenes.FindIndex(x => x.Equals(SceneManager.GetActiveScene().name)) >= 0;
         }
    
         IEnumerator ShowLowPriorityQue(){
@@ -157,7 +155,7 @@ namespace GA.Modules.SideNotification
 
     
 
-    public class NotificatioMessage{
+    public class NotificationMessage{
         public string prefab;
         public string icon;
         public string body;
