@@ -44,8 +44,7 @@ namespace Prirofen.Core
        /// </summary>
        public override bool OnSerialize(NetworkWriter writer, bool forceAll)
        {
-           bool _result = false;
-           return _result;
+           return false;
        }
 
        public override void OnDeserialize(NetworkReader reader, bool initialState)

@@ -97,8 +97,7 @@ namespace GA.Modules.Mount
             string mountString = ((GA.Db.MountType)mountId).ToString();
             if( typeFilter == null )
                 typeFilter = new int[1] {0};
-            List<InventoryItem> equipedItems = PlayerCloud.Inventory.GetItems(new string[1]{ mountString }, typeFilter);
-            return equipedItems;
+            return PlayerCloud.Inventory.GetItems(new string[1]{ mountString }, typeFilter);
         }
 
 
@@ -135,11 +134,7 @@ namespace GA.Modules.Mount
         /// </summary>
         public static double mountStatLevelGrowth(double statValue, double scalingFactor)
         {
-            double getNextStat = 0.0;
-
-            getNextStat = statValue * (scalingFactor - 1);
-
-            return getNextStat;
+            return statValue * (scalingFactor - 1);
         }
 
         #endregion MountCalculations
